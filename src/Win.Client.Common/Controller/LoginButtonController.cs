@@ -1,0 +1,198 @@
+using System;
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Win.Client.Common.Business;
+using Win.Client.Common.Controls;
+using Win.Client.OSManager;
+using Win.Client.Resources;
+using Win.WinSkin.Controls;
+using Win.WinSkin.Forms;
+
+namespace Win.Client.Common.Controller
+{
+    /// <summary>
+    /// 标题按钮 和发送动态密码
+    /// </summary>
+    public class LoginButtonController
+    {
+        #region  标题按钮 ==================================
+
+        /// <summary>
+        /// 关闭
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public static void Btnclose_Click(object sender, EventArgs e)
+        {
+            if (GlobalStart.IsOnLine)
+            {
+                GlobalStart.IsClose = true;
+
+                QuitBuss buess = new QuitBuss();
+                GlobalStart.ShowUINull(GlobalStart.ShowLoading);
+
+                GlobalStart.QUIT_TYPE = StringResource.QuitOnline;
+
+                GlobalStart.RunThread(buess.StartOFFLine);
+            }
+            else
+            {
+                Process CURRENT_PROCESS = Process.GetCurrentProcess();
+                CURRENT_PROCESS.Kill();
+            }
+        }
+
+        /// <summary>
+        /// 最小化
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public static void Btnmini_Click(object sender, EventArgs e)
+        {
+
+            ((SkinMain)GlobalStart.SkinMain).skin.WindowState = FormWindowState.Minimized;
+         
+        }
+        /// <summary>
+        /// 登录
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public static void Btnlogin_Click(object sender, EventArgs e)
+        {
+            WinButton btn = sender as WinButton;
+
+            Login(btn);
+        }
+
+        /// <summary>
+        /// 重置
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public static void Btnrest_Click(object sender, EventArgs e)
+        {
+            WinButton btn = sender as WinButton;
+
+            Login(btn);
+        }
+
+        /// <summary>
+        /// 登录处理操作
+        /// </summary>
+        /// <param name="e"></param>
+        static void Login(object e)
+        {
+            string employee_account;
+            string employee_password;
+
+            employee_account = ((Control)e).Parent.FindControl(StringResource.LoginEmployeeAccount).Text.Trim();
+            employee_password = ((Control)e).Parent.FindControl(StringResource.LoginEmployeePassword).Text;
+            if (string.IsNullOrEmpty(employee_account) || string.IsNullOrEmpty(employee_password))
+            {
+                GlobalStart.ShowLoginMessage(StringResource.LoginNullError);
+                return;
+            }
+            LoginProgressBarBuss loginbuess = new LoginProgressBarBuss();
+            loginbuess.CheckOnline(employee_account.Trim(), employee_password);
+        }
+
+
+        /// <summary>
+        /// 故障  暂时没用
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public static void BtnFault_Click(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// 检查更新
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public static void BtnUpdate_Click(object sender, EventArgs e)
+        {
+            string args;
+            string path;
+            Process p;
+            ProcessStartInfo processStartInfo;
+            args = GlobalStart.PortalClientUpdateRes.update_url;
+            path = Application.StartupPath + @"\UpgradePortalClient.exe";
+            p = new Process();
+            processStartInfo = new ProcessStartInfo(path, args);
+            p.StartInfo = processStartInfo;
+            p.StartInfo.UseShellExecute = false;
+            p.Start();
+            Process CURRENT_PROCESS = Process.GetCurrentProcess();
+            CURRENT_PROCESS.Kill();
+        }
+
+        /// <summary>
+        /// 帮助
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public static void BtnHelper_Click(object sender, EventArgs e)
+        {
+            GlobalStart.ShowUINull(GlobalStart.ShowHelp);
+  
+        }
+        #endregion
+
+        #region  发送动态密码 ==============================
+
+        /// <summary>
+        /// 发送动态密码
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public static void Btnmis_Click(object sender, EventArgs e)
+        {
+            MisButton button;
+            Control ctlEmployeeAccount;
+            string employee_account;
+            bool isVerify;
+            DynamicPwdBuss buess;
+         
+            button = sender as MisButton;
+
+            ctlEmployeeAccount = ((Control)GlobalStart.SkinMain).FindControl(StringResource.LoginEmployeeAccount);
+            employee_account = ctlEmployeeAccount.Text.Trim();
+            isVerify = Regex.IsMatch(employee_account, StringResource.RegExLoginPhone);
+            if (!isVerify)
+            {
+                GlobalStart.ShowLoginMessage(StringResource.LoginPhoneError);
+                return;
+            }
+
+            GlobalStart.RemoveLoginMessage();
+
+            button.DateTimeDynamicPwd = DateTime.Now;
+            button.NormalImage = ImageResource.重新获取_等待;
+
+            button.Enabled = false;
+
+            button.StartTimer();
+
+            buess = new DynamicPwdBuss(ctlEmployeeAccount.Text.Trim());
+
+            buess.CreateGetDynamicPwdThread();
+        }
+        #endregion
+
+        #region  构造方法 ==================================
+
+
+        /// <summary>
+        /// 构造方法
+        /// </summary>
+        public LoginButtonController()
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,134 @@
+using System;
+using System.Windows.Forms;
+using Win.Client.Properties;
+using Control = System.Windows.Forms.Control;
+
+namespace Win.Client.Common.Controls
+{
+    public class CustomMessageBox
+    {
+        /// <summary>
+        /// 指定显示的按钮
+        /// </summary>
+        public enum MsgBoxButtons
+        {
+            OK,
+            OKCancel,
+            OKNoCancel
+        }
+
+        /// <summary>
+        /// 指定在消息框中显示哪些图标。
+        /// </summary>
+        public enum MsgBoxIcons
+        {
+            Good,
+            Error,
+            Info,
+            Question,
+            None
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private CustomMessageBox()
+        {
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static DialogResult DoShowDialog(Form owner, MessageBoxTimer e)
+        {
+            DialogResult ret=DialogResult.OK;
+            if (owner != null && owner.InvokeRequired)
+            {
+                var fun = new Func<IWin32Window, DialogResult>(e.ShowDialog);
+                ret=(DialogResult)owner.Invoke(fun,new object[]{owner});
+            }
+            else
+            {
+                ret=e.ShowDialog(owner);
+            }
+            return ret;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(Form owner, string msg, string caption, MsgBoxButtons btns, MsgBoxIcons icon)
+        {
+           using (MessageBoxTimer e = new MessageBoxTimer())
+           {
+                MessageBoxTimer.HpyQ6cGDp();
+                return DoShowDialog(owner, e);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(string msg, string caption, MsgBoxButtons btns, MsgBoxIcons icon)
+        {
+            return Show(null, msg, caption, btns, icon);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(Form owner, string msg, string caption, MsgBoxIcons icon)
+        {
+            return Show(owner, msg, caption, MsgBoxButtons.OK, icon);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(string msg, string caption, MsgBoxIcons icon)
+        {
+            return Show(null, msg, caption, MsgBoxButtons.OK, icon);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(Form owner, string msg, MsgBoxButtons btns, MsgBoxIcons icon)
+        {
+            return Show(owner, msg, (string)Resources.CAP, btns, icon);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(string msg, MsgBoxButtons btns, MsgBoxIcons icon)
+        {
+            return Show(null, msg, (string)Resources.CAP, btns, icon);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(Form owner, string msg, string caption)
+        {
+            return Show(owner, msg, caption, MsgBoxIcons.Info);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(string msg, string caption)
+        {
+            return Show(null, msg, caption, MsgBoxIcons.Info);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(Form owner, string msg, MsgBoxIcons icon)
+        {
+            return Show(owner, msg, (string)Resources.CAP, icon);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(string msg, MsgBoxIcons icon)
+        {
+            return Show((Form)null, msg, (string)Resources.CAP, icon);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(Form owner, string fmt, int i)
+        {
+           using (MessageBoxTimer e = new MessageBoxTimer(i))
+           {
+                MessageBoxTimer.HpyQ6cGDp();
+                return DoShowDialog(owner, e);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static DialogResult Show(string fmt, params object[] args)
+        {
+            string msg = string.Format(fmt, args);
+            return Show((Form)null, msg, MsgBoxIcons.Info);
+        }
+    }
+}

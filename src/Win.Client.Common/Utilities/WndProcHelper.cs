@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Win.Client.Common.Controller;
+using Win.Client.Model;
+
+namespace Win.Client.Common.Utilities
+{
+    public class WndProcHelper
+    {
+        /// <summary>
+        /// 定义一个获取USB列表的委托
+        /// </summary>
+        private delegate IList<PnpPortalPorxyUsb> GetUSBList();
+
+        /// <summary>
+        /// 委托实例
+        /// </summary>
+        private static readonly GetUSBList getUSBList = LoadUSBList;
+
+        /// <summary>
+        /// 获取USB列表
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.NoOptimization)]
+        public static IList<PnpPortalPorxyUsb> GetUSBDevice(Message message)
+        {
+            IList<PnpPortalPorxyUsb> res = null;
+            if (message.Msg == 537)
+            {
+                int eventType = message.WParam.ToInt32();
+                if (eventType != 7)
+                {
+                    return res;
+                }
+                res = GetUSBDevice();
+            }
+            return res;
+        }
+
+        /// <summary>
+        /// 获取USB列表
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.NoOptimization)]
+        public static IList<PnpPortalPorxyUsb> GetUSBDevice()
+        {
+            IAsyncResult resUSB = getUSBList.BeginInvoke(null, getUSBList);
+
+            IList<PnpPortalPorxyUsb> getUSBLists = getUSBList.EndInvoke(resUSB);
+            return getUSBLists;
+        }
+
+        /// <summary>
+        /// 将获取USB列表封装成一个单独方法，便于调用
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.NoOptimization)]
+        private static IList<PnpPortalPorxyUsb> LoadUSBList()
+        {
+            //保存所有USB设备
+            DataHelper.SaveAllUSB();
+            IList<PnpPortalPorxyUsb> getUSBLists = DataHelper.GetAllUSB();
+            return getUSBLists;
+        }
+    }
+}

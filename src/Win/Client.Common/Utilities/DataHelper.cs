@@ -1,0 +1,184 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Collections.Generic;
+using Win.Client.Model;
+using System.Runtime.CompilerServices;
+
+namespace Win.Client.Common.Utilities
+{
+    public class DataHelper
+    {
+        static FileStream fs;
+        /// <summary>
+        /// 存储客户端的一些数据
+        /// </summary>
+        static readonly BinaryFormatter b = new BinaryFormatter();
+
+
+
+
+        #region User
+
+        /// <summary>
+        /// 读取用户
+        /// </summary>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Win.Client.Model.User GetUser()
+        {
+            Win.Client.Model.User user = null;
+            fs = new FileStream("./Config", FileMode.OpenOrCreate);
+            if (fs.Length > 0)
+            {
+                user = b.Deserialize(fs) as Win.Client.Model.User;
+            }
+            fs.Close();
+            return user;
+        }
+
+        /// <summary>
+        /// 存储用户
+        /// </summary>
+        /// <param name="user"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SaveUser(Win.Client.Model.User user)
+        {
+            fs = new FileStream("./Config", FileMode.OpenOrCreate);
+            fs.SetLength(0);
+            b.Serialize(fs, user);
+            fs.Close();
+        }
+        #endregion
+
+
+        /// <summary>
+        /// 读取 门户防代理
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Win.Client.Model.PortalAntiPorxyRes GetPortalAntiPorxy()
+        {
+            try
+            {
+                Win.Client.Model.PortalAntiPorxyRes porxyRes = null;
+                fs = new FileStream("./PolealAntiPorxy.bat", FileMode.OpenOrCreate);
+                if (fs.Length > 0)
+                {
+                    porxyRes = b.Deserialize(fs) as Win.Client.Model.PortalAntiPorxyRes;
+                }
+                fs.Close();
+                return porxyRes;
+            }
+            catch (Exception) { return null; }
+
+        }
+        /// <summary>
+        /// 存储 门户防代理
+        /// </summary>
+        /// <param name="portalAntiPorxyRes"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SavePortalAntiPorxy(Win.Client.Model.PortalAntiPorxyRes portalAntiPorxyRes)
+        {
+            fs = new FileStream("./PolealAntiPorxy.bat", FileMode.OpenOrCreate);
+            fs.SetLength(0);
+            b.Serialize(fs, portalAntiPorxyRes);
+            fs.Close();
+        }
+
+
+        /// <summary>
+        /// 存储USB的信息
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SaveAllUSB()
+        {
+            var list = USBHelper.AllUsbDevices;
+            SaveAllUSB(list);
+        }
+
+        /// <summary>
+        /// 存储所有的USB
+        /// 非首次保存之前原来的USB的信息也会保存
+        /// </summary>
+        /// <param name="usblist"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SaveAllUSB(IList<PnPEntity> usblist)
+        {
+            var list = GetAllUSB();
+            if (list == null)
+            {
+                list = new List<PnpPortalPorxyUsb>();
+                foreach (var item in usblist)
+                {
+                    PnpPortalPorxyUsb portalPorxyUsb = new PnpPortalPorxyUsb();
+                    portalPorxyUsb.PnPEntity = item;
+                    list.Add(portalPorxyUsb);
+                }
+            }
+            else
+            {
+                foreach (var pnPEntity in usblist)
+                {
+                    if (list.Any((PnpPortalPorxyUsb o) => o.PnPEntity.DeviceID == pnPEntity.DeviceID)) continue;
+
+                    PnpPortalPorxyUsb portalPorxyUsb = new PnpPortalPorxyUsb();
+                    portalPorxyUsb.PnPEntity = pnPEntity;
+                    list.Add(portalPorxyUsb);
+                }
+            }
+            fs = new FileStream("./Usb", FileMode.OpenOrCreate);
+            fs.SetLength(0);
+            b.Serialize(fs, list);
+            fs.Close();
+        }
+        /// <summary>
+        /// 保存所有的USB记录
+        /// </summary>
+        /// <param name="list"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SaveAllUSB(IList<PnpPortalPorxyUsb> list)
+        {
+            fs = new FileStream("./Usb", FileMode.OpenOrCreate);
+            fs.SetLength(0);
+            b.Serialize(fs, list);
+            fs.Close();
+        }
+
+        /// <summary>
+        /// 更新
+        /// </summary>
+        /// <param name="pnpPortalPorxyUsb"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SaveAllUSB(PnpPortalPorxyUsb pnpPortalPorxyUsb)
+        {
+            var allUsb = GetAllUSB();
+            foreach (var portalPorxyUsb in allUsb.Where(o => o.PnPEntity.DeviceID == pnpPortalPorxyUsb.PnPEntity.DeviceID))
+            {
+                portalPorxyUsb.IsSave = true;
+            }
+            fs = new FileStream("./Usb", FileMode.OpenOrCreate);
+            fs.SetLength(0);
+            b.Serialize(fs, allUsb);
+            fs.Close();
+        }
+
+        /// <summary>
+        /// 获取所有USB
+        /// </summary>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static IList<PnpPortalPorxyUsb> GetAllUSB()
+        {
+            fs = new FileStream("./Usb", FileMode.OpenOrCreate);
+            IList<PnpPortalPorxyUsb> list = null;
+            if (fs.Length > 0)
+            {
+
+                list = b.Deserialize(fs) as List<PnpPortalPorxyUsb>;
+            }
+            fs.Close();
+            return list;
+        }
+    }
+}
