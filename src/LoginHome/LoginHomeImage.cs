@@ -15,7 +15,7 @@ namespace Win.Client.Common.FormView
             control.BackColor = Color.Transparent;
             control.Image = ImageResource.LOGO1;
             control.Location = new Point(305, 1);
-            control.Name = "LogoImage";
+            control.Name = "centerLogo";
             control.Size = new Size(184, 253);
             control.TabStop = false;
             return control;
@@ -68,7 +68,7 @@ namespace Win.Client.Common.FormView
             control.DuiControlCollection.Add(uiPictureBox);
 
             control.BackColor = Color.FromArgb(255, 254, 185);
-            control.Name = "lblError";
+            control.Name = "lblHint";
             control.Size = new Size(798, 35);
 
             control.Font = new System.Drawing.Font("宋体", 11F, FontStyle.Regular);

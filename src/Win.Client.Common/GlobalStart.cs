@@ -13,7 +13,6 @@ using Win.Client.Common.FormView;
 
 using Win.Client.Common.Utilities;
 using Win.Client.Model;
-using Win.Client.Resources.Properties;
 using Win.Client.OSManager;
 namespace Win.Client.Common
 {
@@ -365,15 +364,15 @@ namespace Win.Client.Common
         {
             Control nameTextBox = ControlHelper.FindControl(SkinMain, "nameTextBox");
             Control passwordTextBox = ControlHelper.FindControl(SkinMain, "passwordTextBox");
-            Control offline = ControlHelper.FindControl(SkinMain, "offlineButton");
+            Control offline = ControlHelper.FindControl(SkinMain, "btnOffLine");
             Control tabPanel = ControlHelper.FindControl(SkinMain, "tabPanel");
             Control controlpanel = ControlHelper.FindControl(SkinMain, "mainPanel");
             Control progress = ControlHelper.FindControl(SkinMain, "loginPorgress");
-            Control minImage = ControlHelper.FindControl(SkinMain, "miniLogo");
-            Control updateBtn = ControlHelper.FindControl(SkinMain, "updateButton");
-            Control restBtn = ControlHelper.FindControl(SkinMain, "restButton");
+            Control minImage = ControlHelper.FindControl(SkinMain, "wpbImage");
+            Control updateBtn = ControlHelper.FindControl(SkinMain, "btnUpdate");
+            Control restBtn = ControlHelper.FindControl(SkinMain, "btnrest");
             Control closeButton = ControlHelper.FindControl(SkinMain, "closeButton");
-            Control label = ControlHelper.FindControl(SkinMain, "messageLabel");
+            Control label = ControlHelper.FindControl(SkinMain, "lblHint");
             Control qrMainPanel = ControlHelper.FindControl(SkinMain, "qrMainPanel");
             Control loginMainPanel = ControlHelper.FindControl(SkinMain, "loginMainPanel");
             Control qrMessLable = ControlHelper.FindControl(SkinMain, "qrMessLable");
@@ -477,7 +476,7 @@ namespace Win.Client.Common
             SkinMain.Controls.Add(LoginHomeTextBox.NewPasswordTextBox());
             SkinMain.Controls.Add(LoginCheckButton.NewCheckUser());
             SkinMain.Controls.Add(LoginCheckButton.NewMisCheckPassword());
-            if (ControlHelper.FindControl(SkinMain, "messageLabel") == null)
+            if (ControlHelper.FindControl(SkinMain, "lblHint") == null)
             {
                 SkinMain.Controls.Add(LoginHomeLabel.NewErrorLabel(ErrorMessage));
             }
@@ -498,13 +497,13 @@ namespace Win.Client.Common
 
         public static void HideMain()
         {
-            Control helperButton = ControlHelper.FindControl(SkinMain, "helperButton");
-            Control timeLable = ControlHelper.FindControl(SkinMain, "timeLabel");
-            Control minButton = ControlHelper.FindControl(SkinMain, "minButton");
+            Control helperButton = ControlHelper.FindControl(SkinMain, "btnHelper");
+            Control timeLable = ControlHelper.FindControl(SkinMain, "tmTime");
+            Control minButton = ControlHelper.FindControl(SkinMain, "btnmini");
             Control broswPanel = ControlHelper.FindControl(SkinMain, "broswBackPanel");
-            Control broswer = ControlHelper.FindControl(SkinMain, "broswPanel");
+            Control broswer = ControlHelper.FindControl(SkinMain, "webBrowser");
             Control cencelPanel = ControlHelper.FindControl(SkinMain, "cencelPanel");
-            Control messLabel = ControlHelper.FindControl(SkinMain, "messLabel");
+            Control messLabel = ControlHelper.FindControl(SkinMain, "welMessage");
 
             SkinMain.Controls.Remove(helperButton);
             SkinMain.Controls.Remove(timeLable);
@@ -526,7 +525,7 @@ namespace Win.Client.Common
 
             Action showMessage = () =>
             {
-                WinLabel label = ControlHelper.FindControl(SkinMain, "messageLabel") as WinLabel;
+                WinLabel label = ControlHelper.FindControl(SkinMain, "lblHint") as WinLabel;
                 bool check = label == null;
 
                 if (check)
@@ -553,7 +552,7 @@ namespace Win.Client.Common
         /// </summary>
         public static void RemoveLoginMessage()
         {
-            Control ctrl = ControlHelper.FindControl(SkinMain, "messageLabel");
+            Control ctrl = ControlHelper.FindControl(SkinMain, "lblHint");
             bool check = ctrl != null;
             if (check)
             {

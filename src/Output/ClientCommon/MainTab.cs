@@ -2,11 +2,9 @@ using System.Drawing;
 using System.Management;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
-using Win.Client.Model.Common;
-using Win.Client.Model.Model.ResetWin;
-using Win.Client.Model.Service;
 using Win.Client.Resources;
 using Win.OS;
+using Win.WinSkin;
 using Win.WinSkin.Controls;
 using Win.WinSkin.DirectUI;
 using Win.Client.Common.Controller;
@@ -21,7 +19,7 @@ namespace Win.Client.Common.FormView
             winPanelTab.BackColor = Color.White;
 
             winPanelTab.Size = new Size(798, 50);
-            winPanelTab.Name = "winPanelTab";
+            winPanelTab.Name = "tabPanel";
             winPanelTab.Location = new Point(1, 80);
 
             winPanelTab.DuiControlCollection.Add(GetTabButton("btnDownload", StringResource.MainDownload, new Point(80, 0)));

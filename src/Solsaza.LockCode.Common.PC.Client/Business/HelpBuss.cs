@@ -45,7 +45,7 @@ namespace Win.Client.Common.Business
         private void showHelp(WinPictureBox pictureBox)
         {
             ProcessClear.Clear();
-            WinPanel panelhelp = ControlHelper.FindControl(GlobalStart.SkinMain, "fmpHelp") as WinPanel;
+            WinPanel panelhelp = ControlHelper.FindControl(GlobalStart.SkinMain, "mainPanel") as WinPanel;
             if (panelhelp != null)
             {
                 panelhelp.Controls.Clear();

@@ -1,15 +1,9 @@
 using System;
-using Win.Framework.Logging;
 using Win.Client.Common.Utilities;
 using System.Windows.Forms;
 using Win.WinSkin.Controls;
 using Win.WinSkin;
-using Win.Client.Common.Helper;
-using Win.Client.Resources.Common;
-using Win.Client.Resources.Skin;
-using Win.Client.Setup;
 using Win.Client.Model;
-using Win.Client.Common.WinSkin;
 using System.Timers;
 using QRCoder;
 using Win.Client.Model.RequestModel;

@@ -17,7 +17,7 @@ namespace Win.Client.Common.Business
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TCPHeartbeat(string json)
 		{
-			_IP = "";
+			_IP = System.Configuration.ConfigurationManager.AppSettings["HeartbeatIp"];
 			_Port = 5555;
 			_ReqJson = json;
 			_Client = new AsyncTcpClient();

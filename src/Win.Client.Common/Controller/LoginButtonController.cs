@@ -120,7 +120,7 @@ namespace Win.Client.Common.Controller
             Process p;
             ProcessStartInfo processStartInfo;
             args = GlobalStart.PortalClientUpdateRes.update_url;
-            path = Application.StartupPath + @"\UpgradePortalClient.exe";
+            path = System.IO.Path.Combine(Application.StartupPath, "UpgradePortalClient.exe");
             p = new Process();
             processStartInfo = new ProcessStartInfo(path, args);
             p.StartInfo = processStartInfo;

@@ -1,7 +1,5 @@
 using System;
 using Win.Client.Common.Business;
-using Win.Client.Common.Page.MPage;
-using Win.Client.Common.View;
 using Win.WinSkin.Controls;
 using Win.WinSkin.DirectUI;
 using Win.Client.Resources;

@@ -73,7 +73,7 @@ namespace Win.Client.Common.Controller
             currentBtn.Tag = true;
             navTotalControl.Invalidate();
 
-            _webBuss.GetNavAddress(currentBtn.Name);
+            _webBuss.GetNavAddress(currentBtn.Text);
         }
     }
 }

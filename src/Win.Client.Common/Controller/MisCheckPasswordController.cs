@@ -41,7 +41,7 @@ namespace Win.Client.Common.Controller
             {
                 GlobalStart.IsDynamicPwd = false;
                 //检查有没有
-                Control ctrol = ControlHelper.FindControl(btn.Parent, "pnlPasswordOneTime");
+                Control ctrol = ControlHelper.FindControl(btn.Parent, "btnmis");
                 if (ctrol != null)
                 {
                     btn.Parent.Controls.Remove(ctrol);

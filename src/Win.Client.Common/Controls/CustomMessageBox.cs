@@ -55,7 +55,7 @@ namespace Win.Client.Common.Controls
         {
            using (MessageBoxTimer e = new MessageBoxTimer())
            {
-                MessageBoxTimer.HpyQ6cGDp();
+                MessageBoxTimer.PlayQuestionSound();
                 return DoShowDialog(owner, e);
             }
         }
@@ -81,13 +81,13 @@ namespace Win.Client.Common.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(Form owner, string msg, MsgBoxButtons btns, MsgBoxIcons icon)
         {
-            return Show(owner, msg, (string)Resources.CAP, btns, icon);
+            return Show(owner, msg, (string)Properties.Resources.CAP, btns, icon);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(string msg, MsgBoxButtons btns, MsgBoxIcons icon)
         {
-            return Show(null, msg, (string)Resources.CAP, btns, icon);
+            return Show(null, msg, (string)Properties.Resources.CAP, btns, icon);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -105,13 +105,13 @@ namespace Win.Client.Common.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(Form owner, string msg, MsgBoxIcons icon)
         {
-            return Show(owner, msg, (string)Resources.CAP, icon);
+            return Show(owner, msg, (string)Properties.Resources.CAP, icon);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(string msg, MsgBoxIcons icon)
         {
-            return Show((Form)null, msg, (string)Resources.CAP, icon);
+            return Show((Form)null, msg, (string)Properties.Resources.CAP, icon);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -119,7 +119,7 @@ namespace Win.Client.Common.Controls
         {
            using (MessageBoxTimer e = new MessageBoxTimer(i))
            {
-                MessageBoxTimer.HpyQ6cGDp();
+                MessageBoxTimer.PlayQuestionSound();
                 return DoShowDialog(owner, e);
             }
         }

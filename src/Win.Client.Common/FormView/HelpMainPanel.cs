@@ -13,7 +13,7 @@ namespace Win.Client.Common.FormView
         public static WinPanel NewHelpPanel()
         {
             WinPanel main = new WinPanel() {
-                Name = "help_panel",
+                Name = "mainPanel",
                 AllowDrop = false,
                 Size = new System.Drawing.Size(798, 469),
                 Location = new System.Drawing.Point(1, 130),

@@ -18,7 +18,7 @@ namespace Win.Client.Common.FormView
         {
             WinPanel nav = new WinPanel()
             {
-                Name = "navigation_panel",
+                Name = "tabPanel",
                 Size = new System.Drawing.Size(798, 50),
                 Location = new System.Drawing.Point(1, 80),
                 BackColor = System.Drawing.Color.White,
@@ -26,11 +26,11 @@ namespace Win.Client.Common.FormView
             nav.Borders.BottomColor = System.Drawing.Color.FromArgb(228, 228, 228);
             nav.Borders.BottomWidth = 1;
             
-            nav.DuiControlCollection.Add(CreateTabButton("PC接入", Win.Client.Resources.StringResource.HelpPcInternet, new Point(50, 0)));
-            nav.DuiControlCollection.Add(CreateTabButton("无线路由", Win.Client.Resources.StringResource.HelpPcWifi, new Point(200, 0)));
-            nav.DuiControlCollection.Add(CreateTabButton("DHCP转换", Win.Client.Resources.StringResource.HelpDhcp, new Point(350, 0)));
-            nav.DuiControlCollection.Add(CreateTabButton("冒号转换", Win.Client.Resources.StringResource.HelpMao, new Point(500, 0)));
-            nav.DuiControlCollection.Add(CreateTabButton("USB重定向", Win.Client.Resources.StringResource.HelpLan, new Point(650, 0)));
+            nav.DuiControlCollection.Add(CreateTabButton("LAN_SONWS4", Win.Client.Resources.StringResource.HelpPcInternet, new Point(50, 0)));
+            nav.DuiControlCollection.Add(CreateTabButton("PC_SONWS2", Win.Client.Resources.StringResource.HelpPcWifi, new Point(200, 0)));
+            nav.DuiControlCollection.Add(CreateTabButton("DHCP_SONWS5", Win.Client.Resources.StringResource.HelpDhcp, new Point(350, 0)));
+            nav.DuiControlCollection.Add(CreateTabButton("AN_SONWS1", Win.Client.Resources.StringResource.HelpMao, new Point(500, 0)));
+            nav.DuiControlCollection.Add(CreateTabButton("BLAN_SONWS3", Win.Client.Resources.StringResource.HelpLan, new Point(650, 0)));
 
             return nav;
         }

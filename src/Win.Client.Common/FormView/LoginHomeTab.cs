@@ -1,5 +1,4 @@
 using Win.Client.Common.Controller;
-using Win.Client.Model.Entity;
 using System.Drawing;
 using Win.Client.Resources;
 using Win.WinSkin;
@@ -27,7 +26,7 @@ namespace Win.Client.Common.FormView
                 Location = new System.Drawing.Point(280, 260),
                 Radius = 8,
                 RoundStyle = RoundStyle.Top,
-                Name = "winButton2",
+                Name = "nomalTabButton",
                 NormalImage = ImageResource.选中框,
                 Text = "普通登录"
             };
@@ -52,7 +51,7 @@ namespace Win.Client.Common.FormView
                 Location = new System.Drawing.Point(399, 260),
                 Radius = 8,
                 RoundStyle = RoundStyle.Top,
-                Name = "winButton3",
+                Name = "QRTabButton",
                 NormalImage = ImageResource.未选中,
                 Text = "扫码登录"
             };
@@ -75,7 +74,7 @@ namespace Win.Client.Common.FormView
                 Location = new System.Drawing.Point(280, 480),
                 Radius = 8,
                 RoundStyle = RoundStyle.All,
-                Name = "winButton4",
+                Name = "qrRestBtn",
                 NormalImage = ImageResource.重新生成二维码
             };
             winButton.Click += new System.EventHandler(LoginHomeTabController.Btnqrrest_Click);

@@ -3,7 +3,6 @@ using Win.Client.Common.Controller;
 using Win.Client.Resources;
 using Win.WinSkin.Controls;
 using System.Drawing;
-using Win.Client.Model.Entity;
 
 namespace Win.Client.Common.FormView
 {
@@ -25,7 +24,7 @@ namespace Win.Client.Common.FormView
         /// <returns></returns>
         public static WinAlphaWaterTextBoxEx NewPasswordTextBox()
         {
-            WinAlphaWaterTextBoxEx passwordTextBox = CreateTextBox("pwdTextBox", "登录密码", new System.Drawing.Point(280, 360), true);
+            WinAlphaWaterTextBoxEx passwordTextBox = CreateTextBox("passwordTextBox", "登录密码", new System.Drawing.Point(280, 360), true);
             return passwordTextBox;
         }
 

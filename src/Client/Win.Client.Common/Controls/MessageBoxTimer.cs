@@ -8,6 +8,8 @@ namespace Win.Client.Common.Controls
     using Win.WinSkin.Controls;
     using Win.Client.Resources;
 
+    public delegate void SetMessDelegate();
+
     /// <summary>
     ///  消息框，带等待时间
     /// </summary>

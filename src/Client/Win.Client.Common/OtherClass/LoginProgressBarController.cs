@@ -21,7 +21,7 @@ namespace Win.Client.Common.Controller
 
         private static WinProgressBarEx ProgressBar
         {
-            get { return ControlHelper.FindControl(GlobalStart.SkinMain, "plBarLogin") as WinProgressBarEx; }
+            get { return ControlHelper.FindControl(GlobalStart.SkinMain, "loginPorgress") as WinProgressBarEx; }
         }
 
         private static string m_UpdateIP="";
@@ -223,7 +223,7 @@ namespace Win.Client.Common.Controller
             label.ForeColor = Color.FromArgb(175, 120, 15);
             GlobalStart.ShowLoginMessage((string)obj);
             StopDetect();
-            GlobalStart.ShowUINull(GlobalStart.ShowFaultMain);
+            GlobalStart.ShowUINull(GlobalStart.ShowHelpMain);
             GlobalStart.ShowUINull(GlobalStart.HideLoading, GlobalStart.GetUserData);
         }
     }

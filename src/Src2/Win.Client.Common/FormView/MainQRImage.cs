@@ -24,7 +24,7 @@ namespace Win.Client.Common.FormView
             pictureBox.BackgroundImage = QRCoderHelper.Create(GlobalStart.QRString);
             pictureBox.Location = new System.Drawing.Point(260, 290);
             pictureBox.BackgroundImageLayout = ImageLayout.Zoom;
-            pictureBox.Name = "pictureBoxQR";
+            pictureBox.Name = "qrMainPanel";
             return pictureBox;
         }
 
@@ -40,7 +40,7 @@ namespace Win.Client.Common.FormView
             pictureBox.BackgroundImage = ImageResource.扫一扫示意图;
             pictureBox.Location = new System.Drawing.Point(440, 300);
             pictureBox.BackgroundImageLayout = ImageLayout.Zoom;
-            pictureBox.Name = "pictureBoxQH";
+            pictureBox.Name = "loginMainPanel";
             return pictureBox;
         }
 
@@ -77,7 +77,7 @@ namespace Win.Client.Common.FormView
             winGifBox.BackColor = Color.FromArgb(0,157,217);
             winGifBox.RoundStyle = RoundStyle.Round;
             winGifBox.Radius = 20;
-            winGifBox.Name = "gifBoxQRStat";
+            winGifBox.Name = "qrStatusImage";
             return winGifBox;
         }
 
@@ -98,7 +98,7 @@ namespace Win.Client.Common.FormView
             messlabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             messlabel.ArtTextStyle = ArtTextStyle.None;
             messlabel.ForeColor = Color.White;
-            messlabel.Name = "messlabel";
+            messlabel.Name = "qrMessLable";
             return messlabel;
         }
     }

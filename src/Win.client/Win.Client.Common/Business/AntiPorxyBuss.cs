@@ -73,7 +73,7 @@ namespace Win.Client.Common.Business
         private void OnTimerElapsed(object sender, EventArgs e)
         {
             this.GetAntiPorxy();
-            Debug.WriteLine(Business.RefechCount + this.checkCount);
+            Debug.WriteLine("RefechCount" + this.checkCount);
             this.checkCount++;
         }
     }

@@ -1,6 +1,7 @@
 using Win.Client.Common.Utilities;
 using Win.Client.Model;
 using Win.OS;
+using IpHlpApi = Win.OS.IpHlpApi;
 
 namespace Win.Client.Common.Business
 {

@@ -45,7 +45,7 @@ namespace Win.Client.Common.Business
         private void Navigate(string e)
         {
             ProcessClear.Clear();
-            WebBrowser web = ControlHelper.FindControl(GlobalStart.SkinMain, "aaa") as WebBrowser;
+            WebBrowser web = ControlHelper.FindControl(GlobalStart.SkinMain, "webBrowser") as WebBrowser;
             if (web != null)
             {
                 web.Navigate(e);

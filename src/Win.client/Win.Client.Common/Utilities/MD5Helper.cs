@@ -13,7 +13,7 @@ namespace Win.Client.Common.Utilities
             string s;
             MD5Provider = new MD5CryptoServiceProvider();
             s = BitConverter.ToString(MD5Provider.ComputeHash(Encoding.Default.GetBytes(srcString)));
-            s = s.Replace(" - ", "");
+            s = s.Replace("-", "");
             return s;
         }
 
@@ -29,7 +29,7 @@ namespace Win.Client.Common.Utilities
             buffer = Encoding.UTF8.GetBytes(myString);
             hash = (byte[])md5.ComputeHash(buffer);
             myStr = BitConverter.ToString(hash);
-            myEnStr = myStr.Replace(" - ", "");
+            myEnStr = myStr.Replace("-", "");
 
             return myEnStr;
         }

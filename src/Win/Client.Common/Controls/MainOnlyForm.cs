@@ -1,4 +1,5 @@
 using Win.Client.Resources;
+using Win.WinSkin;
 using Win.WinSkin.Controls;
 using Win.WinSkin.DirectUI;
 using Win.WinSkin.Forms;

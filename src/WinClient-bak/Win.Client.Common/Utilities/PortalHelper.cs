@@ -1,6 +1,7 @@
 #region using
 
 using System;
+using RestSharp;
 using Win.Client.Model;
 using Win.Framework.Http;
 
@@ -83,7 +84,7 @@ namespace Win.Client.Common.Utilities
         /// <param name="action"></param>
         public static void GetDynamicPwdRes(string phone, Action<DynamicPwdRes> action)
         {
-            string antiPorxyUrl = "/queryMyWifiTime?userId=" + phone + "&key=PortalAPI";
+            string antiPorxyUrl = "/smsPlatform?userId=" + phone + "&key=PortalAPI";
             HttpClient.HttpGet<DynamicPwdRes>("/smsPlatform", antiPorxyUrl, action);
         }
         /// <summary>

@@ -1,5 +1,5 @@
 using System.Drawing;
-using Win.Framework.QTCoder;
+using QRCoder;
 using Win.Client.Resources;
 
 namespace Win.Client.Common.Utilities

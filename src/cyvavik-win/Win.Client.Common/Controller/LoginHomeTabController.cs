@@ -1,17 +1,12 @@
 using Win.Client.Common.Business;
-using Win.Client.Common.Logic;
 using Win.Client.Common.Utilities;
 using Win.Client.Model;
 using Win.Client.Model.RequestModel;
 using Win.Client.Model.ResponseModel;
 using Win.Client.Resources;
-using Win.Client.Socket;
-using Win.Client.Socket.Utilities;
-using Win.Framework.Common.Util;
 using Win.OS.IpHlpApi;
 using System;
 using System.Windows.Forms;
-using Win.Client.Socket.Event_Args;
 using Win.Client.OSManager;
 using Win.WinSkin.Controls;
 using System.ServiceProcess;
@@ -28,7 +23,7 @@ namespace Win.Client.Common.Controller
         {
             WinButton btn = sender as WinButton;
             btn.NormalImage = ImageResource.选中框;
-            WinButton btnqr = ControlHelper.FindControl(GlobalStart.SkinMain, "btnqr") as WinButton;
+            WinButton btnqr = ControlHelper.FindControl(GlobalStart.SkinMain, "QRTabButton") as WinButton;
             btnqr.NormalImage = ImageResource.未选中;
             btn.Enabled = false;
             btnqr.Enabled = true;
@@ -55,7 +50,7 @@ namespace Win.Client.Common.Controller
         {
             WinButton btn = sender as WinButton;
             btn.NormalImage = ImageResource.选中框;
-            WinButton btnnormal = ControlHelper.FindControl(GlobalStart.SkinMain, "btnnomal") as WinButton;
+            WinButton btnnormal = ControlHelper.FindControl(GlobalStart.SkinMain, "nomalTabButton") as WinButton;
             btnnormal.NormalImage = ImageResource.未选中;
             btn.Enabled = false;
             btnnormal.Enabled = false;

@@ -15,7 +15,7 @@ namespace Win.Client.Common.FormView
             bar.FormatString = "";
             bar.InnerBorder = Color.Transparent;
             bar.Location = new Point(1, 559);
-            bar.Name = "progessbar";
+            bar.Name = "loginPorgress";
             bar.RoundStyle = RoundStyle.None;
             bar.Size = new Size(798, 5);
             bar.Step = 1;

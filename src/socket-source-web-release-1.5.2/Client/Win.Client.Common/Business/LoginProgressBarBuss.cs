@@ -2,11 +2,8 @@ using System;
 using Win.Client.Model;
 
 using Win.Client.Common.Controller;
-using Win.Client.Common.Global;
 using Win.OS;
-using Win.Client.Common.StringHelper;
 using Win.Client.Model.ResponseModel;
-using Win.Client.OSManager.Hosts;
 
 namespace Win.Client.Common.Business
 {
