@@ -6,9 +6,7 @@ using System.Windows.Forms;
 
 namespace Win.WinSkin
 {
-    /// <summary>
-    /// 文字显示方式
-    /// </summary>
+    /// <summary>文字显示方式</summary>
     public enum TextShowMode
     {
         Clear,
@@ -21,9 +19,7 @@ namespace Win.WinSkin
         Default
     }
 
-    /// <summary>
-    /// 控件状态
-    /// </summary>
+    /// <summary>控件状态</summary>
     public enum ControlState
     {
         Normal,
@@ -31,9 +27,7 @@ namespace Win.WinSkin
         Pressed
     }
 
-    /// <summary>
-    /// 圆角样式
-    /// </summary>
+    /// <summary>圆角样式</summary>
     public enum RoundStyle
     {
         None,
@@ -42,63 +36,44 @@ namespace Win.WinSkin
         Round
     }
 
-    /// <summary>
-    /// 艺术字样式
-    /// </summary>
+    /// <summary>艺术字样式</summary>
     public enum ArtTextStyle
     {
         None
     }
 
-    /// <summary>
-    /// 绘制辅助方法
-    /// </summary>
+    /// <summary>绘制辅助方法</summary>
     internal static class SkinDraw
     {
-        /// <summary>
-        /// 是否绘制文字
-        /// </summary>
+        /// <summary>是否绘制文字</summary>
         public static bool ShowsText(TextShowMode mode)
         {
             return mode != TextShowMode.NoText && mode != TextShowMode.Img && mode != TextShowMode.None;
         }
 
-        /// <summary>
-        /// 按对齐方式生成 StringFormat
-        /// </summary>
-        public static StringFormat Format(ContentAlignment align, bool ellipsis)
-        {
-            int v = (int)align;
-            StringFormat f = new StringFormat();
-            f.Alignment = (v & 0x111) != 0 ? StringAlignment.Near : (v & 0x222) != 0 ? StringAlignment.Center : StringAlignment.Far;
-            f.LineAlignment = v < 0x10 ? StringAlignment.Near : v < 0x100 ? StringAlignment.Center : StringAlignment.Far;
-            if (ellipsis)
-            {
-                f.Trimming = StringTrimming.EllipsisCharacter;
-                f.FormatFlags |= StringFormatFlags.NoWrap;
-            }
-            return f;
-        }
-
-        /// <summary>
-        /// 绘制文字
-        /// </summary>
+        /// <summary>按对齐方式绘制文字（ellipsis：单行，超长显示省略号）</summary>
         public static void Text(Graphics g, string text, Font font, Color color, Rectangle rect, ContentAlignment align, bool ellipsis)
         {
             if (string.IsNullOrEmpty(text))
             {
                 return;
             }
-            using (StringFormat f = Format(align, ellipsis))
+            int v = (int)align;
+            using (StringFormat f = new StringFormat())
             using (SolidBrush b = new SolidBrush(color))
             {
+                f.Alignment = (v & 0x111) != 0 ? StringAlignment.Near : (v & 0x222) != 0 ? StringAlignment.Center : StringAlignment.Far;
+                f.LineAlignment = v < 0x10 ? StringAlignment.Near : v < 0x100 ? StringAlignment.Center : StringAlignment.Far;
+                if (ellipsis)
+                {
+                    f.Trimming = StringTrimming.EllipsisCharacter;
+                    f.FormatFlags |= StringFormatFlags.NoWrap;
+                }
                 g.DrawString(text, font, b, rect, f);
             }
         }
 
-        /// <summary>
-        /// 圆角路径；不需圆角时返回 null
-        /// </summary>
+        /// <summary>圆角路径；不需圆角时返回 null</summary>
         public static GraphicsPath RoundPath(Rectangle r, int radius, RoundStyle style)
         {
             if (style == RoundStyle.None || radius <= 0 || r.Width <= 0 || r.Height <= 0)
@@ -123,9 +98,7 @@ namespace Win.WinSkin
             return p;
         }
 
-        /// <summary>
-        /// 按圆角裁剪后续绘制
-        /// </summary>
+        /// <summary>按圆角裁剪后续绘制</summary>
         public static void Clip(Graphics g, Rectangle r, int radius, RoundStyle style)
         {
             using (GraphicsPath p = RoundPath(r, radius, style))

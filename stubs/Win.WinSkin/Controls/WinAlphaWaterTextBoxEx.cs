@@ -5,9 +5,7 @@ using System.Windows.Forms;
 
 namespace Win.WinSkin.Controls
 {
-    /// <summary>
-    /// 带水印的输入框：为空且无焦点时显示 WaterText（水印只是一个子标签，不进入 Text）
-    /// </summary>
+    /// <summary>带水印的输入框：为空且无焦点时显示 WaterText（水印只是一个子标签，不进入 Text）</summary>
     public class WinAlphaWaterTextBoxEx : TextBox
     {
         private readonly Label _water = new Label();
@@ -47,22 +45,36 @@ namespace Win.WinSkin.Controls
         /// <summary>文字左边距（Mono 的 TextBox 没有左边距，只记下；水印与输入文字同位）</summary>
         public int TextLeft { get; set; }
 
-        /// <summary>背景不透明度（0 为透出父控件底色）</summary>
+        /// <summary>自身白底的不透明度（0 为全透，露出 BackgroundImage 与父控件底色）</summary>
         public int BackAlpha
         {
             get { return _backAlpha; }
-            set { _backAlpha = value; ApplyAlpha(); }
+            set { _backAlpha = value; ApplyBack(); }
         }
 
-        private void ApplyAlpha()
+        /// <summary>
+        /// Mono 的 TextBox 只会画纯色底：把“父控件底色 + 背景图中心色 + 自身白底”合成出的颜色作为 BackColor
+        /// </summary>
+        private void ApplyBack()
         {
             if (_backAlpha < 255 && Parent != null)
             {
-                Color p = Parent.BackColor;
-                int a = _backAlpha;
-                BackColor = Color.FromArgb((p.R * (255 - a) + 255 * a) / 255, (p.G * (255 - a) + 255 * a) / 255, (p.B * (255 - a) + 255 * a) / 255);
+                Color c = Parent.BackColor;
+                Bitmap bmp = BackgroundImage as Bitmap;
+                if (bmp != null)
+                {
+                    Color px = bmp.GetPixel(bmp.Width / 2, bmp.Height / 2);
+                    c = Blend(c, px, px.A);
+                }
+                BackColor = Blend(c, Color.White, _backAlpha);
             }
             _water.BackColor = BackColor;
+        }
+
+        private static Color Blend(Color under, Color over, int alpha)
+        {
+            return Color.FromArgb((under.R * (255 - alpha) + over.R * alpha) / 255,
+                (under.G * (255 - alpha) + over.G * alpha) / 255, (under.B * (255 - alpha) + over.B * alpha) / 255);
         }
 
         private void LayoutWater()
@@ -74,13 +86,19 @@ namespace Win.WinSkin.Controls
         protected override void OnParentChanged(EventArgs e)
         {
             base.OnParentChanged(e);
-            ApplyAlpha();
+            ApplyBack();
         }
 
         protected override void OnParentBackColorChanged(EventArgs e)
         {
             base.OnParentBackColorChanged(e);
-            ApplyAlpha();
+            ApplyBack();
+        }
+
+        protected override void OnBackgroundImageChanged(EventArgs e)
+        {
+            base.OnBackgroundImageChanged(e);
+            ApplyBack();
         }
 
         protected override void OnBackColorChanged(EventArgs e)

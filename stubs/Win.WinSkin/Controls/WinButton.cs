@@ -6,120 +6,64 @@ using System.Windows.Forms;
 
 namespace Win.WinSkin.Controls
 {
-    /// <summary>
-    /// 图片按钮：按状态绘制 NormalImage / HoverImage，文字按 TextShowMode 绘制
-    /// </summary>
+    /// <summary>图片按钮：按状态绘制 NormalImage / HoverImage，文字按 TextShowMode 绘制</summary>
     public class WinButton : Button
     {
         private Image _normalImage;
-        private Image _hoverImage;
         private bool _adaptImage;
         private bool _hover;
-        private ControlState _controlState = ControlState.Normal;
-        private TextShowMode _textShowMode = TextShowMode.Default;
-        private Color _baseColor = Color.FromArgb(51, 161, 224);
-        private RoundStyle _roundStyle = RoundStyle.None;
-        private int _radius = 8;
-        private TextRenderingHint _textRenderingHint = TextRenderingHint.SystemDefault;
 
         public WinButton()
         {
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer
                 | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
+            BaseColor = Color.FromArgb(51, 161, 224);
+            Radius = 8;
+            TextShowMode = TextShowMode.Default;
         }
 
-        /// <summary>
-        /// 常态图片
-        /// </summary>
+        /// <summary>常态图片</summary>
         public Image NormalImage
         {
             get { return _normalImage; }
             set { _normalImage = value; Adapt(); Invalidate(); }
         }
 
-        /// <summary>
-        /// 悬停图片
-        /// </summary>
-        public Image HoverImage
-        {
-            get { return _hoverImage; }
-            set { _hoverImage = value; Invalidate(); }
-        }
+        /// <summary>悬停图片（无则用 NormalImage）</summary>
+        public Image HoverImage { get; set; }
 
-        /// <summary>
-        /// 大小随图片
-        /// </summary>
+        /// <summary>大小随图片</summary>
         public bool AdaptImage
         {
             get { return _adaptImage; }
             set { _adaptImage = value; Adapt(); }
         }
 
-        /// <summary>
-        /// 无图片时的底色
-        /// </summary>
-        public Color BaseColor
-        {
-            get { return _baseColor; }
-            set { _baseColor = value; Invalidate(); }
-        }
+        /// <summary>无图片时的底色</summary>
+        public Color BaseColor { get; set; }
 
-        /// <summary>
-        /// 控件状态
-        /// </summary>
-        public ControlState ControlState
-        {
-            get { return _controlState; }
-            set { _controlState = value; Invalidate(); }
-        }
+        /// <summary>控件状态</summary>
+        public ControlState ControlState { get; set; }
 
-        /// <summary>
-        /// 圆角大小
-        /// </summary>
-        public int Radius
-        {
-            get { return _radius; }
-            set { _radius = value; Invalidate(); }
-        }
+        /// <summary>圆角大小</summary>
+        public int Radius { get; set; }
 
-        /// <summary>
-        /// 圆角样式
-        /// </summary>
-        public RoundStyle RoundStyle
-        {
-            get { return _roundStyle; }
-            set { _roundStyle = value; Invalidate(); }
-        }
+        /// <summary>圆角样式</summary>
+        public RoundStyle RoundStyle { get; set; }
 
-        /// <summary>
-        /// 文字显示方式
-        /// </summary>
-        public TextShowMode TextShowMode
-        {
-            get { return _textShowMode; }
-            set { _textShowMode = value; Invalidate(); }
-        }
+        /// <summary>文字显示方式</summary>
+        public TextShowMode TextShowMode { get; set; }
 
-        /// <summary>
-        /// 文字渲染方式
-        /// </summary>
-        public TextRenderingHint TextRenderingHint
-        {
-            get { return _textRenderingHint; }
-            set { _textRenderingHint = value; Invalidate(); }
-        }
+        /// <summary>文字渲染方式</summary>
+        public TextRenderingHint TextRenderingHint { get; set; }
 
-        /// <summary>
-        /// 常态下显示的图片（子类按自身状态取）
-        /// </summary>
+        /// <summary>常态下显示的图片（子类按自身状态取）</summary>
         protected virtual Image StateImage
         {
             get { return _normalImage; }
         }
 
-        /// <summary>
-        /// AdaptImage 时大小随图片
-        /// </summary>
+        /// <summary>AdaptImage 时大小随图片</summary>
         protected void Adapt()
         {
             Image img = StateImage;
@@ -129,29 +73,35 @@ namespace Win.WinSkin.Controls
             }
         }
 
+        private void SetState(ControlState state)
+        {
+            ControlState = state;
+            Invalidate();
+        }
+
         protected override void OnMouseEnter(EventArgs e)
         {
             _hover = true;
-            ControlState = ControlState.Hover;
+            SetState(ControlState.Hover);
             base.OnMouseEnter(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
             _hover = false;
-            ControlState = ControlState.Normal;
+            SetState(ControlState.Normal);
             base.OnMouseLeave(e);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            ControlState = ControlState.Pressed;
+            SetState(ControlState.Pressed);
             base.OnMouseDown(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            ControlState = _hover ? ControlState.Hover : ControlState.Normal;
+            SetState(_hover ? ControlState.Hover : ControlState.Normal);
             base.OnMouseUp(e);
         }
 
@@ -160,45 +110,41 @@ namespace Win.WinSkin.Controls
             Graphics g = e.Graphics;
             Rectangle r = ClientRectangle;
             Image img = StateImage;
-            if (_controlState != ControlState.Normal && _hoverImage != null)
+            if (ControlState != ControlState.Normal && HoverImage != null)
             {
-                img = _hoverImage;
+                img = HoverImage;
             }
             System.Drawing.Drawing2D.GraphicsState st = g.Save();
-            SkinDraw.Clip(g, r, _radius, _roundStyle);
+            SkinDraw.Clip(g, r, Radius, RoundStyle);
             if (img != null)
             {
                 g.DrawImage(img, r);
             }
-            else if (_baseColor.A > 0)
+            else if (BaseColor.A > 0)
             {
-                using (SolidBrush b = new SolidBrush(_baseColor))
+                using (SolidBrush b = new SolidBrush(BaseColor))
                 {
                     g.FillRectangle(b, r);
                 }
             }
             g.Restore(st);
-            if (SkinDraw.ShowsText(_textShowMode))
+            if (SkinDraw.ShowsText(TextShowMode))
             {
-                g.TextRenderingHint = _textRenderingHint;
+                g.TextRenderingHint = TextRenderingHint;
                 SkinDraw.Text(g, Text, Font, ForeColor, r, ContentAlignment.MiddleCenter,
-                    _textShowMode == TextShowMode.AutoEllipsis);
+                    TextShowMode == TextShowMode.AutoEllipsis);
             }
         }
     }
 
-    /// <summary>
-    /// 图片复选按钮：按 Checked 显示 CheckedNormal / UncheckedNormal
-    /// </summary>
+    /// <summary>图片复选按钮：按 Checked 显示 CheckedNormal / UncheckedNormal</summary>
     public class WinCheckButton : WinButton
     {
         private bool _checked;
         private Image _checkedNormal;
         private Image _uncheckedNormal;
 
-        /// <summary>
-        /// 选中状态改变
-        /// </summary>
+        /// <summary>选中状态改变</summary>
         public event EventHandler CheckedChanged;
 
         public WinCheckButton()
@@ -206,9 +152,7 @@ namespace Win.WinSkin.Controls
             AdaptImage = true;
         }
 
-        /// <summary>
-        /// 是否选中
-        /// </summary>
+        /// <summary>是否选中</summary>
         public bool Checked
         {
             get { return _checked; }
@@ -228,23 +172,17 @@ namespace Win.WinSkin.Controls
             }
         }
 
-        /// <summary>
-        /// 点击时切换选中
-        /// </summary>
+        /// <summary>点击时切换选中</summary>
         public bool CheckOnClick { get; set; }
 
-        /// <summary>
-        /// 选中时的图片
-        /// </summary>
+        /// <summary>选中时的图片</summary>
         public Image CheckedNormal
         {
             get { return _checkedNormal; }
             set { _checkedNormal = value; Adapt(); Invalidate(); }
         }
 
-        /// <summary>
-        /// 未选中时的图片
-        /// </summary>
+        /// <summary>未选中时的图片</summary>
         public Image UncheckedNormal
         {
             get { return _uncheckedNormal; }

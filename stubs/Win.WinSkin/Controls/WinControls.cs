@@ -7,51 +7,30 @@ using Win.WinSkin.DirectUI;
 
 namespace Win.WinSkin.Controls
 {
-    /// <summary>
-    /// 标签：文字左边距、圆角背景、承载无窗口控件
-    /// </summary>
+    /// <summary>标签：文字左边距、圆角背景、承载无窗口控件</summary>
     public class WinLabel : Label
     {
         private readonly DuiHost _dui;
-        private int _textLeft;
-        private int _radius;
-        private RoundStyle _roundStyle = RoundStyle.None;
-        private TextShowMode _textShowMode = TextShowMode.Auto;
 
         public WinLabel()
         {
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer
                 | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
             _dui = new DuiHost(this);
+            TextShowMode = TextShowMode.Auto;
         }
 
         /// <summary>文字左边距</summary>
-        public int TextLeft
-        {
-            get { return _textLeft; }
-            set { _textLeft = value; Invalidate(); }
-        }
+        public int TextLeft { get; set; }
 
         /// <summary>文字显示方式</summary>
-        public TextShowMode TextShowMode
-        {
-            get { return _textShowMode; }
-            set { _textShowMode = value; Invalidate(); }
-        }
+        public TextShowMode TextShowMode { get; set; }
 
         /// <summary>圆角大小</summary>
-        public int Radius
-        {
-            get { return _radius; }
-            set { _radius = value; Invalidate(); }
-        }
+        public int Radius { get; set; }
 
         /// <summary>圆角样式</summary>
-        public RoundStyle RoundStyle
-        {
-            get { return _roundStyle; }
-            set { _roundStyle = value; Invalidate(); }
-        }
+        public RoundStyle RoundStyle { get; set; }
 
         /// <summary>无窗口子控件</summary>
         public DuiControlCollection DuiControlCollection
@@ -61,7 +40,7 @@ namespace Win.WinSkin.Controls
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            if (!SkinDraw.RoundBack(this, e, BackColor, _radius, _roundStyle, InvokePaintBackground))
+            if (!SkinDraw.RoundBack(this, e, BackColor, Radius, RoundStyle, InvokePaintBackground))
             {
                 base.OnPaintBackground(e);
             }
@@ -70,35 +49,29 @@ namespace Win.WinSkin.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             _dui.Paint(e.Graphics);
-            if (SkinDraw.ShowsText(_textShowMode))
+            if (SkinDraw.ShowsText(TextShowMode))
             {
-                Rectangle r = new Rectangle(_textLeft, 0, Math.Max(0, Width - _textLeft), Height);
-                SkinDraw.Text(e.Graphics, Text, Font, ForeColor, r, TextAlign, _textShowMode == TextShowMode.AutoEllipsis);
+                Rectangle r = new Rectangle(TextLeft, 0, Math.Max(0, Width - TextLeft), Height);
+                SkinDraw.Text(e.Graphics, Text, Font, ForeColor, r, TextAlign, TextShowMode == TextShowMode.AutoEllipsis);
             }
         }
     }
 
-    /// <summary>
-    /// 普通标签（艺术字样式）
-    /// </summary>
+    /// <summary>普通标签（艺术字样式）</summary>
     public class WinLabelNomal : Label
     {
         /// <summary>艺术字样式</summary>
         public ArtTextStyle ArtTextStyle { get; set; }
     }
 
-    /// <summary>
-    /// 面板边框（只画底边）
-    /// </summary>
+    /// <summary>面板边框（只画底边）</summary>
     public class Borders
     {
         public Color BottomColor { get; set; }
         public int BottomWidth { get; set; }
     }
 
-    /// <summary>
-    /// 面板：底边线、承载无窗口控件
-    /// </summary>
+    /// <summary>面板：底边线、承载无窗口控件</summary>
     public class WinPanel : Panel
     {
         private readonly DuiHost _dui;
@@ -137,21 +110,15 @@ namespace Win.WinSkin.Controls
         }
     }
 
-    /// <summary>
-    /// 图片框
-    /// </summary>
+    /// <summary>图片框</summary>
     public class WinPictureBox : PictureBox
     {
     }
 
-    /// <summary>
-    /// 动画 GIF 框
-    /// </summary>
+    /// <summary>动画 GIF 框</summary>
     public class WinGifBox : Control
     {
         private Image _image;
-        private int _radius;
-        private RoundStyle _roundStyle = RoundStyle.None;
 
         public WinGifBox()
         {
@@ -173,18 +140,10 @@ namespace Win.WinSkin.Controls
         }
 
         /// <summary>圆角大小</summary>
-        public int Radius
-        {
-            get { return _radius; }
-            set { _radius = value; Invalidate(); }
-        }
+        public int Radius { get; set; }
 
         /// <summary>圆角样式</summary>
-        public RoundStyle RoundStyle
-        {
-            get { return _roundStyle; }
-            set { _roundStyle = value; Invalidate(); }
-        }
+        public RoundStyle RoundStyle { get; set; }
 
         private void Animate(bool start)
         {
@@ -224,7 +183,7 @@ namespace Win.WinSkin.Controls
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            if (!SkinDraw.RoundBack(this, e, BackColor, _radius, _roundStyle, InvokePaintBackground))
+            if (!SkinDraw.RoundBack(this, e, BackColor, Radius, RoundStyle, InvokePaintBackground))
             {
                 base.OnPaintBackground(e);
             }
@@ -235,15 +194,13 @@ namespace Win.WinSkin.Controls
             if (_image != null)
             {
                 ImageAnimator.UpdateFrames(_image);
-                SkinDraw.Clip(e.Graphics, ClientRectangle, _radius, _roundStyle);
+                SkinDraw.Clip(e.Graphics, ClientRectangle, Radius, RoundStyle);
                 e.Graphics.DrawImage(_image, ClientRectangle);
             }
         }
     }
 
-    /// <summary>
-    /// 自绘进度条
-    /// </summary>
+    /// <summary>自绘进度条</summary>
     public class WinProgressBarEx : ProgressBar
     {
         public WinProgressBarEx()

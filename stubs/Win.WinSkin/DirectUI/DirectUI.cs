@@ -8,9 +8,7 @@ using System.Windows.Forms;
 
 namespace Win.WinSkin.DirectUI
 {
-    /// <summary>
-    /// 无窗口控件的鼠标事件参数
-    /// </summary>
+    /// <summary>无窗口控件的鼠标事件参数</summary>
     public class UIMouseEventArgs : MouseEventArgs
     {
         public UIMouseEventArgs(MouseButtons button, int clicks, int x, int y, int delta)
@@ -19,9 +17,7 @@ namespace Win.WinSkin.DirectUI
         }
     }
 
-    /// <summary>
-    /// 无窗口控件集合，Add 时设置子控件的 Parent
-    /// </summary>
+    /// <summary>无窗口控件集合，Add 时设置子控件的 Parent</summary>
     public class DuiControlCollection : IEnumerable<UIBaseControl>
     {
         private readonly UIBaseControl _owner;
@@ -49,13 +45,6 @@ namespace Win.WinSkin.DirectUI
             _owner.Invalidate();
         }
 
-        public void Remove(UIBaseControl control)
-        {
-            _items.Remove(control);
-            control.Parent = null;
-            _owner.Invalidate();
-        }
-
         public IEnumerator<UIBaseControl> GetEnumerator()
         {
             return _items.GetEnumerator();
@@ -67,9 +56,7 @@ namespace Win.WinSkin.DirectUI
         }
     }
 
-    /// <summary>
-    /// 无窗口控件基类，坐标相对宿主控件
-    /// </summary>
+    /// <summary>无窗口控件基类，坐标相对宿主控件</summary>
     public class UIBaseControl
     {
         private readonly DuiControlCollection _controls;
@@ -108,9 +95,7 @@ namespace Win.WinSkin.DirectUI
             get { return _controls; }
         }
 
-        /// <summary>
-        /// 重绘宿主控件
-        /// </summary>
+        /// <summary>重绘宿主控件</summary>
         public void Invalidate()
         {
             UIBaseControl root = this;
@@ -124,9 +109,7 @@ namespace Win.WinSkin.DirectUI
             }
         }
 
-        /// <summary>
-        /// 绘制自身
-        /// </summary>
+        /// <summary>绘制自身</summary>
         internal virtual void Paint(Graphics g, Control host)
         {
         }
@@ -147,9 +130,7 @@ namespace Win.WinSkin.DirectUI
         }
     }
 
-    /// <summary>
-    /// 无窗口图片按钮
-    /// </summary>
+    /// <summary>无窗口图片按钮</summary>
     public class UIButton : UIBaseControl
     {
         private Image _normalImage;
@@ -214,9 +195,7 @@ namespace Win.WinSkin.DirectUI
         }
     }
 
-    /// <summary>
-    /// 无窗口图片框
-    /// </summary>
+    /// <summary>无窗口图片框</summary>
     public class UIPictureBox : UIBaseControl
     {
         public Image Image { get; set; }
@@ -230,9 +209,7 @@ namespace Win.WinSkin.DirectUI
         }
     }
 
-    /// <summary>
-    /// 宿主控件一侧：绘制子控件，按鼠标位置派发进入/离开/单击
-    /// </summary>
+    /// <summary>宿主控件一侧：绘制子控件，按鼠标位置派发进入/离开/单击</summary>
     internal class DuiHost
     {
         private readonly Control _host;

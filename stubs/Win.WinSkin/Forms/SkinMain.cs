@@ -4,9 +4,7 @@ using System.Windows.Forms;
 
 namespace Win.WinSkin.Forms
 {
-    /// <summary>
-    /// 无边框主窗体，以 SkinBack 为背景，可用鼠标拖动
-    /// </summary>
+    /// <summary>无边框主窗体，以 SkinBack 为背景，可用鼠标拖动</summary>
     public class SkinMain : Form
     {
         private Point _dragStart;
@@ -17,9 +15,7 @@ namespace Win.WinSkin.Forms
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
         }
 
-        /// <summary>
-        /// 背景图（拉伸到整个窗体）
-        /// </summary>
+        /// <summary>背景图（拉伸到整个窗体）</summary>
         public Image SkinBack
         {
             get { return BackgroundImage; }
@@ -30,9 +26,7 @@ namespace Win.WinSkin.Forms
             }
         }
 
-        /// <summary>
-        /// 实际显示的窗体
-        /// </summary>
+        /// <summary>实际显示的窗体</summary>
         public Form skin
         {
             get { return this; }

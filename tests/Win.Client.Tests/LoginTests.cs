@@ -1,0 +1,103 @@
+using System;
+using System.Linq;
+using Win.Client.Common;
+using Win.Client.Common.Utilities;
+using Win.Client.Model;
+using Win.Client.Resources;
+using Xunit;
+
+namespace Win.Client.Tests
+{
+    public class LoginTests
+    {
+        [Fact]
+        public void StartShowsTheLoginWindowWithTheSavedAccount()
+        {
+            using (var h = new Harness())
+            {
+                DataHelper.SaveUser(new User { Name = "zhangsan", PassWord = "123456" });
+                h.Start();
+                Assert.Equal("zhangsan", h.Find("nameTextBox").Text);
+                Assert.Equal("123456", h.Find("passwordTextBox").Text);
+                foreach (var name in new[] { "btnlogin", "centerLogo", "nomalTabButton", "QRTabButton", "checkUser", "misCheckPassword" })
+                    Assert.NotNull(h.Find(name));
+            }
+        }
+
+        [Fact]
+        public void AccountLoginDetectsThenAuthenticatesAndShowsTheMainScreen()
+        {
+            using (var h = new Harness().Start())
+            {
+                h.Login("zhangsan", "123456");
+                Harness.WaitFor(() => h.Hint == StringResource.LoginDetectLan, "detection message", 5);
+                h.WaitOnline();
+                Assert.Single(h.Requests("/updateClient"));
+                var auth = h.Requests("/getAuth").Single().Parameters;
+                Assert.Equal("123456", auth["password"]);
+                Assert.Equal("BAS-TEST", auth["bas_name"]);
+                foreach (var name in new[] { "wpbImage", "welMessage", "btnOffLine", "tabPanel", "webBrowser" })
+                    Assert.NotNull(h.Find(name));
+                Assert.Null(h.Find("nomalTabButton"));
+                Assert.Equal(GlobalStart.SessionID, DataHelper.GetUser().SessionID);
+            }
+        }
+
+        [Fact]
+        public void EmptyFieldIsRefusedBeforeAnyRequest()
+        {
+            using (var h = new Harness().Start())
+            {
+                h.Login("zhangsan", "");
+                Assert.Equal(StringResource.LoginNullError, h.Hint);
+                Assert.Empty(h.Portal.Requests);
+            }
+        }
+
+        [Fact]
+        public void RefusedLoginShowsThePortalsMessageAndRetryLogsIn()
+        {
+            using (var h = new Harness().Start())
+            {
+                h.Login("zhangsan", "wrong");
+                Harness.WaitFor(() => h.Find("btnrest") != null && h.Hint == "密码错误", "fault screen");
+                Assert.False(GlobalStart.IsOnLine);
+                Harness.Ui(() => GlobalStart.SkinMain.FindControl("passwordTextBox").Text = "123456");
+                h.Click("btnrest");
+                h.WaitOnline();
+            }
+        }
+
+        [Fact]
+        public void SavedLiveSessionSkipsAuthentication()
+        {
+            using (var h = new Harness())
+            {
+                DataHelper.SaveUser(new User { Name = "zhangsan", PassWord = "123456", SessionID = h.OpenSession("zhangsan", "123456") });
+                h.Start().Click("btnlogin");
+                h.WaitOnline();
+                Assert.Single(h.Requests("/onlineUserInfo.do"));
+                Assert.Single(h.Requests("/getAuth"));
+            }
+        }
+
+        [Fact]
+        public void RememberedAccountIsSavedOnlyWhenChecked()
+        {
+            using (var h = new Harness().Start())
+            {
+                h.Login("zhangsan", "123456");
+                h.WaitOnline();
+                Assert.Equal("zhangsan", DataHelper.GetUser().Name);
+            }
+            using (var h = new Harness(Environment.CurrentDirectory).Start())
+            {
+                Assert.Equal("zhangsan", h.Find("nameTextBox").Text);
+                h.Click("checkUser");
+                h.Login("lisi", "654321");
+                h.WaitOnline();
+                Assert.Equal("zhangsan", DataHelper.GetUser().Name);
+            }
+        }
+    }
+}
