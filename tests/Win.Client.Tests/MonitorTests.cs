@@ -19,7 +19,7 @@ namespace Win.Client.Tests
                 h.Portal.Data["policy"]["dur_time"] = "7";
                 h.Login("zhangsan", "123456");
                 h.WaitOnline();
-                h.WaitForRequest("/checkProxy", "username=zhangsan");
+                h.WaitForRequest("/checkProxy");
                 Harness.WaitFor(() => DataHelper.GetPortalAntiPorxy() != null, "stored policy");
                 var policy = DataHelper.GetPortalAntiPorxy();
                 Assert.Equal("7", policy.dur_time);

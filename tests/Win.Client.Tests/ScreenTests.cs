@@ -72,6 +72,7 @@ namespace Win.Client.Tests
                 Harness.WaitFor(() => QrTip == StaticVariable.qrScannedTip && h.Find("qrStatusImage") != null, "scanned tip");
                 Phone(h, "confirm");
                 h.WaitOnline();
+                Assert.NotNull(h.Find("btnOffLine"));
                 Assert.Equal("zhangsan", GlobalStart.UserName);
                 Assert.Equal(GlobalStart.SessionID, DataHelper.GetUser().SessionID);
             }

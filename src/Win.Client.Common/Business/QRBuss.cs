@@ -124,10 +124,10 @@ namespace Win.Client.Common.Business
                     {
                         GlobalStart.ShowUINull(new Action[] {GlobalStart.HideLoading,
                         GlobalStart.HideCentLogo,
+                        GlobalStart.CleanMain,
                         GlobalStart.ShowMain,
                         GlobalStart.RemoveLoginMessage,
                         GlobalStart.RemoveProgressBar,
-                        GlobalStart.CleanMain,
                         GlobalStart.CleanTab});
 
                         GlobalStart.IsOnLine = true;
