@@ -134,7 +134,7 @@ namespace Win.Client.Tests
 
         /// <summary>
         /// Runs a scenario in an AppDomain of its own with the test settings, BasName replaced: settings are fixed per
-        /// AppDomain, and under Mono a sharing monitor's run leaves this one's settings unreadable for later tests.
+        /// AppDomain, and under Mono this domain's settings were seen to become unreadable after the monitors had run.
         /// </summary>
         public static void InDomain(CrossAppDomainDelegate scenario, string basName = "BAS-TEST")
         {

@@ -34,6 +34,11 @@ namespace Win.Client.Tests
         [Fact]
         public void HeartbeatSendsItsLineOnEachConnectionAndReconnects()
         {
+            Harness.InDomain(Heartbeat);
+        }
+
+        static void Heartbeat()
+        {
             string json = "{\"user_name\":\"张三\",\"session_id\":\"s1\"}";
             var server = new TcpListener(IPAddress.Loopback, 5555);
             server.Start();
