@@ -133,8 +133,9 @@ namespace Win.Client.Tests
         }
 
         /// <summary>
-        /// Runs a scenario in an AppDomain of its own with the test settings, BasName replaced: settings are fixed per
-        /// AppDomain, and under Mono this domain's settings were seen to become unreadable after the monitors had run.
+        /// Runs a scenario in an AppDomain of its own with the test settings (BasName replaced): a fresh start of the
+        /// program, whose statics (GlobalStart, the monitors) and settings are per AppDomain. Under Mono a domain's
+        /// settings were seen to become unreadable after the monitors had run in it.
         /// </summary>
         public static void InDomain(CrossAppDomainDelegate scenario, string basName = "BAS-TEST")
         {

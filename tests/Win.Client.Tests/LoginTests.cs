@@ -13,6 +13,11 @@ namespace Win.Client.Tests
         [Fact]
         public void StartShowsTheLoginWindowWithTheSavedAccount()
         {
+            Harness.InDomain(StartShowsTheLoginWindowWithTheSavedAccountScenario);
+        }
+
+        static void StartShowsTheLoginWindowWithTheSavedAccountScenario()
+        {
             using (var h = new Harness())
             {
                 DataHelper.SaveUser(new User { Name = "zhangsan", PassWord = "123456" });
@@ -26,6 +31,11 @@ namespace Win.Client.Tests
 
         [Fact]
         public void AccountLoginDetectsThenAuthenticatesAndShowsTheMainScreen()
+        {
+            Harness.InDomain(AccountLoginDetectsThenAuthenticatesAndShowsTheMainScreenScenario);
+        }
+
+        static void AccountLoginDetectsThenAuthenticatesAndShowsTheMainScreenScenario()
         {
             using (var h = new Harness().Start())
             {
@@ -46,6 +56,11 @@ namespace Win.Client.Tests
         [Fact]
         public void EmptyFieldIsRefusedBeforeAnyRequest()
         {
+            Harness.InDomain(EmptyFieldIsRefusedBeforeAnyRequestScenario);
+        }
+
+        static void EmptyFieldIsRefusedBeforeAnyRequestScenario()
+        {
             using (var h = new Harness().Start())
             {
                 h.Login("zhangsan", "");
@@ -56,6 +71,11 @@ namespace Win.Client.Tests
 
         [Fact]
         public void RefusedLoginShowsThePortalsMessageAndRetryLogsIn()
+        {
+            Harness.InDomain(RefusedLoginShowsThePortalsMessageAndRetryLogsInScenario);
+        }
+
+        static void RefusedLoginShowsThePortalsMessageAndRetryLogsInScenario()
         {
             using (var h = new Harness().Start())
             {
@@ -71,6 +91,11 @@ namespace Win.Client.Tests
         [Fact]
         public void SavedLiveSessionSkipsAuthentication()
         {
+            Harness.InDomain(SavedLiveSessionSkipsAuthenticationScenario);
+        }
+
+        static void SavedLiveSessionSkipsAuthenticationScenario()
+        {
             using (var h = new Harness())
             {
                 DataHelper.SaveUser(new User { Name = "zhangsan", PassWord = "123456", SessionID = h.OpenSession("zhangsan", "123456") });
@@ -83,6 +108,11 @@ namespace Win.Client.Tests
 
         [Fact]
         public void RememberedAccountIsSavedOnlyWhenChecked()
+        {
+            Harness.InDomain(RememberedAccountIsSavedOnlyWhenCheckedScenario);
+        }
+
+        static void RememberedAccountIsSavedOnlyWhenCheckedScenario()
         {
             using (var h = new Harness().Start())
             {

@@ -14,6 +14,11 @@ namespace Win.Client.Tests
         [Fact]
         public void LoginFetchesAndStoresTheAntiProxyPolicy()
         {
+            Harness.InDomain(LoginFetchesAndStoresTheAntiProxyPolicyScenario);
+        }
+
+        static void LoginFetchesAndStoresTheAntiProxyPolicyScenario()
+        {
             using (var h = new Harness().Start())
             {
                 h.Portal.Data["policy"]["dur_time"] = "7";

@@ -20,6 +20,11 @@ namespace Win.Client.Tests
         [Fact]
         public void SmsPasswordIsSentCountedDownAndLogsIn()
         {
+            Harness.InDomain(SmsPasswordIsSentCountedDownAndLogsInScenario);
+        }
+
+        static void SmsPasswordIsSentCountedDownAndLogsInScenario()
+        {
             using (var h = new Harness().Start())
             {
                 h.Click("misCheckPassword");
@@ -36,6 +41,11 @@ namespace Win.Client.Tests
 
         [Fact]
         public void SmsPasswordRulesAndUncheck()
+        {
+            Harness.InDomain(SmsPasswordRulesAndUncheckScenario);
+        }
+
+        static void SmsPasswordRulesAndUncheckScenario()
         {
             using (var h = new Harness().Start())
             {
@@ -63,6 +73,11 @@ namespace Win.Client.Tests
         [Fact]
         public void QrCodeIsScannedConfirmedAndLogsIn()
         {
+            Harness.InDomain(QrCodeIsScannedConfirmedAndLogsInScenario);
+        }
+
+        static void QrCodeIsScannedConfirmedAndLogsInScenario()
+        {
             using (var h = new Harness().Start())
             {
                 h.Click("QRTabButton");
@@ -81,6 +96,11 @@ namespace Win.Client.Tests
         [Fact]
         public void ExpiredQrCodeIsRenewedAndNormalTabReturnsToTheLoginForm()
         {
+            Harness.InDomain(ExpiredQrCodeIsRenewedAndNormalTabReturnsToTheLoginFormScenario);
+        }
+
+        static void ExpiredQrCodeIsRenewedAndNormalTabReturnsToTheLoginFormScenario()
+        {
             using (var h = new Harness().Start())
             {
                 h.Portal.Data["qr_expire_seconds"] = 1;
@@ -98,6 +118,11 @@ namespace Win.Client.Tests
         [Fact]
         public void OfflineEndsTheSessionAndReturnsToTheLoginScreen()
         {
+            Harness.InDomain(OfflineEndsTheSessionAndReturnsToTheLoginScreenScenario);
+        }
+
+        static void OfflineEndsTheSessionAndReturnsToTheLoginScreenScenario()
+        {
             using (var h = new Harness().Start())
             {
                 h.Login("zhangsan", "123456");
@@ -113,6 +138,11 @@ namespace Win.Client.Tests
 
         [Fact]
         public void MainTabClickSelectsThatTab()
+        {
+            Harness.InDomain(MainTabClickSelectsThatTabScenario);
+        }
+
+        static void MainTabClickSelectsThatTabScenario()
         {
             using (var h = new Harness().Start())
             {
