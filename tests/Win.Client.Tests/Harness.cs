@@ -32,6 +32,11 @@ namespace Win.Client.Tests
 
         static Harness()
         {
+            // No sound card here: the countdown dialog's question sound goes to ALSA's null device, else Mono's
+            // player thread can block in native code and keep a scenario's AppDomain from unloading.
+            string alsa = Path.Combine(Path.GetTempPath(), "wcl-alsa-null.conf");
+            File.WriteAllText(alsa, "pcm.!default { type null }\n");
+            Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", alsa);
             var ready = new ManualResetEvent(false);
             Control control = null;
             var thread = new Thread(() => { control = new Control(); control.CreateControl(); ready.Set(); Application.Run(); });

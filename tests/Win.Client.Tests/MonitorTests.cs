@@ -78,7 +78,6 @@ namespace Win.Client.Tests
                 finally
                 {
                     Environment.SetEnvironmentVariable("WIN_CLIENT_USB_DEVICES", null);
-                    Harness.Period(GlobalStart.USBBuss, "tmrUsbMonitor", 30000);
                 }
             }
         }
@@ -105,7 +104,6 @@ namespace Win.Client.Tests
                 finally
                 {
                     Environment.SetEnvironmentVariable("WIN_CLIENT_USB_DEVICES", null);
-                    Harness.Period(GlobalStart.USBBuss, "tmrUsbMonitor", 30000);
                 }
             }
         }
@@ -140,7 +138,6 @@ namespace Win.Client.Tests
                 finally
                 {
                     Environment.SetEnvironmentVariable("WIN_CLIENT_INIT_D", null);
-                    Harness.Period(GlobalStart.NatBuss, "IpcTimer", 120000);
                 }
             }
         }
