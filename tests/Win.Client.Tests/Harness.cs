@@ -12,7 +12,6 @@ using Win.Client.Common.Business;
 using Win.Client.Common.Controller;
 using Win.WinSkin.Controls;
 using Win.WinSkin.DirectUI;
-using Win.WinSkin.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -28,7 +27,6 @@ namespace Win.Client.Tests
         static Control invoker;
         public readonly Portal Portal = new Portal();
         public readonly string Folder;
-        public SkinMain Main;
 
         static Harness()
         {
@@ -73,7 +71,7 @@ namespace Win.Client.Tests
         /// <summary>Starts the program's main window (login screen) as Program.Main does.</summary>
         public Harness Start()
         {
-            Main = Ui(() => { var form = Program.CreateSkinMain(); form.Show(); return form; });
+            Ui(() => Program.CreateSkinMain().Show());
             return this;
         }
 
