@@ -308,6 +308,7 @@ namespace Win.Client.Common
         {
             HideCentLogo();
             CleanMain();
+            CleanTab();
             RemoveLoginMessage();
 
             SkinMain.Controls.Add(MainImage.NewMiniLogo());
@@ -379,6 +380,11 @@ namespace Win.Client.Common
 
             SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "qrStatusImage"));
             SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "qrStatusImage"));
+            SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "btnlogin"));
+            SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "checkUser"));
+            SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "misCheckPassword"));
+            SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "btnmis"));
+            SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "btnHelper"));
 
             HideQRRestBtn();
 

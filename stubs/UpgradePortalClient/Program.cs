@@ -12,8 +12,7 @@ namespace UpgradePortalClient
         private static void Main(string[] args)
         {
             string url = string.Join(" ", args);
-            // 调用方在 Linux 上也以 "目录\UpgradePortalClient.exe" 启动本程序, Mono 照样能运行, 这里把反斜杠当作目录分隔符
-            string dir = Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/'));
+            string dir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
             string log = Path.Combine(dir, "UpgradePortalClient.log");
             File.AppendAllText(log, string.Format("{0:yyyy-MM-dd HH:mm:ss} {1}{2}", DateTime.Now, url, Environment.NewLine));
             Console.WriteLine(url);

@@ -81,6 +81,8 @@ namespace Win.Client.Tests
 
         public Control Find(string name) { return Ui(() => GlobalStart.SkinMain.FindControl(name)); }
 
+        public int Count(string name) { return Ui(() => GlobalStart.SkinMain.Controls.Cast<Control>().Count(c => c.Name == name)); }
+
         public string Hint { get { return Ui(() => { var label = GlobalStart.SkinMain.FindControl("lblHint"); return label == null ? null : label.Text; }); } }
 
         public static void WaitFor(Func<bool> condition, string what, int seconds = 20)

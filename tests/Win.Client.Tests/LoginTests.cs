@@ -48,7 +48,8 @@ namespace Win.Client.Tests
                 Assert.Equal("BAS-TEST", auth["bas_name"]);
                 foreach (var name in new[] { "wpbImage", "welMessage", "btnOffLine", "tabPanel", "webBrowser" })
                     Assert.NotNull(h.Find(name));
-                Assert.Null(h.Find("nomalTabButton"));
+                foreach (var name in new[] { "nomalTabButton", "btnlogin", "checkUser", "misCheckPassword" })
+                    Assert.Null(h.Find(name));
                 Assert.Equal(GlobalStart.SessionID, DataHelper.GetUser().SessionID);
             }
         }
@@ -82,6 +83,7 @@ namespace Win.Client.Tests
                 h.Login("zhangsan", "wrong");
                 Harness.WaitFor(() => h.Find("btnrest") != null && h.Hint == "密码错误", "fault screen");
                 Assert.False(GlobalStart.IsOnLine);
+                Assert.Null(h.Find("btnlogin"));
                 Harness.Ui(() => GlobalStart.SkinMain.FindControl("passwordTextBox").Text = "123456");
                 h.Click("btnrest");
                 h.WaitOnline();

@@ -147,7 +147,7 @@ namespace Win.Client.Tests
             Click(window, 399, 500);
             WaitForRequest("/updateClient");
             Thread.Sleep(1000); // the update button is added on the UI thread after the answer
-            Click(window, 419, 470);
+            Click(window, 419, 490);
             Assert.True(client.WaitForExit(30000), "client still running");
             string log = Path.Combine(folder, "UpgradePortalClient.log");
             DateTime end = DateTime.Now.AddSeconds(30);

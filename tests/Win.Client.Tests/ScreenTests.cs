@@ -36,6 +36,7 @@ namespace Win.Client.Tests
                 Harness.WaitFor(() => !h.Find("btnmis").Enabled && h.Find("btnmis").Text.EndsWith("秒"), "countdown");
                 h.Login("13800138000", GlobalStart.DynamicPwd);
                 h.WaitOnline();
+                Assert.Null(h.Find("btnmis"));
             }
         }
 
@@ -83,6 +84,8 @@ namespace Win.Client.Tests
                 h.Click("QRTabButton");
                 Harness.WaitFor(() => h.Find("qrMainPanel") != null && !string.IsNullOrEmpty(GlobalStart.QRString), "QR code");
                 Assert.NotNull(((PictureBox)h.Find("qrMainPanel")).BackgroundImage);
+                foreach (var name in new[] { "btnlogin", "checkUser", "misCheckPassword" })
+                    Assert.Null(h.Find(name));
                 Phone(h, "scan");
                 Harness.WaitFor(() => QrTip == StaticVariable.qrScannedTip && h.Find("qrStatusImage") != null, "scanned tip");
                 Phone(h, "confirm");
@@ -112,6 +115,7 @@ namespace Win.Client.Tests
                 h.Click("nomalTabButton");
                 h.WaitForRequest("/setQrUuidLost", uuid);
                 Harness.WaitFor(() => h.Find("nameTextBox") != null && h.Find("qrMainPanel") == null, "login form");
+                Assert.Equal(1, h.Count("btnlogin"));
             }
         }
 
@@ -133,6 +137,9 @@ namespace Win.Client.Tests
                 Assert.Equal(session, h.Requests("/cancelAuth").Single().Parameters["session_id"]);
                 Harness.WaitFor(() => !GlobalStart.IsOnLine && h.Find("nameTextBox") != null && h.Find("tmTime") == null, "login screen");
                 Assert.Null(DataHelper.GetUser().SessionID);
+                Assert.Equal(1, h.Count("btnlogin"));
+                h.Click("misCheckPassword");
+                Assert.NotNull(h.Find("btnmis"));
             }
         }
 
@@ -180,6 +187,9 @@ namespace Win.Client.Tests
                 Assert.Empty(h.Requests("/getAuth"));
                 h.Click("btnHelper");
                 Harness.WaitFor(() => h.Find("mainPanel") != null, "help screen");
+                Assert.NotNull(h.Find("wpbImage"));
+                foreach (var name in new[] { "btnlogin", "checkUser", "misCheckPassword", "btnHelper", "nomalTabButton", "QRTabButton" })
+                    Assert.Null(h.Find(name));
                 h.ClickTab("tabPanel", StringResource.HelpPcWifi);
                 Harness.WaitFor(() => Pixels(((PictureBox)h.Find("mainPanel").Controls[0]).Image) == Pixels(HelpResource.PC机连接无线网络方法x), "wireless picture");
                 h.ClickTab("tabPanel", StringResource.HelpMao);
