@@ -100,11 +100,14 @@ namespace Win.Client.Tests
         {
             using (var h = new Harness())
             {
-                DataHelper.SaveUser(new User { Name = "zhangsan", PassWord = "123456", SessionID = h.OpenSession("zhangsan", "123456") });
+                string session = h.OpenSession("zhangsan", "123456");
+                DataHelper.SaveUser(new User { Name = "zhangsan", PassWord = "123456", SessionID = session });
                 h.Start().Click("btnlogin");
                 h.WaitOnline();
                 Assert.Single(h.Requests("/onlineUserInfo.do"));
                 Assert.Single(h.Requests("/getAuth"));
+                h.Click("btnOffLine");
+                h.WaitForRequest("/cancelAuth", "session_id=" + session);
             }
         }
 

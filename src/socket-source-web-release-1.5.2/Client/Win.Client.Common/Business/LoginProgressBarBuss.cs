@@ -67,6 +67,7 @@ namespace Win.Client.Common.Business
             }
 
             GlobalStart.UserName = this.Name;
+            GlobalStart.SessionID = Utilities.DataHelper.GetUser().SessionID;
             GlobalStart.IsOnLine = true;
 
             GlobalStart.ShowUINull(GlobalStart.HideLoading, GlobalStart.HideCentLogo,
