@@ -180,6 +180,7 @@ namespace Win.Client.Tests
 
         static void HelpScenario()
         {
+            Control.CheckForIllegalCrossThreadCalls = true; // a control changed off the UI thread throws, as on Windows under a debugger
             using (var h = new Harness().Start())
             {
                 h.Login("zhangsan", "123456");

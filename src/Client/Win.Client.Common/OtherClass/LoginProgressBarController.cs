@@ -154,8 +154,11 @@ namespace Win.Client.Common.Controller
             {
                 StopDetect();
                 var label = ControlHelper.FindControl(GlobalStart.SkinMain, "lblHint") as WinLabel;
-                label.BackColor = Color.FromArgb(255, 254, 185);
-                label.ForeColor = Color.FromArgb(175, 120, 15);
+                GlobalStart.ShowUINull(() =>
+                {
+                    label.BackColor = Color.FromArgb(255, 254, 185);
+                    label.ForeColor = Color.FromArgb(175, 120, 15);
+                });
                 GlobalStart.ShowLoginMessage(res.ErrorMessage);
                 GlobalStart.ShowUINull(GlobalStart.HideLoading, GlobalStart.ShowFaultMain, GlobalStart.GetUserData);
             }
@@ -164,8 +167,11 @@ namespace Win.Client.Common.Controller
                 //是否需要进行更新了
                 StopDetect();
                 var label = ControlHelper.FindControl(GlobalStart.SkinMain, "lblHint") as WinLabel;
-                label.BackColor = Color.FromArgb(255, 254, 185);
-                label.ForeColor = Color.FromArgb(175, 120, 15);
+                GlobalStart.ShowUINull(() =>
+                {
+                    label.BackColor = Color.FromArgb(255, 254, 185);
+                    label.ForeColor = Color.FromArgb(175, 120, 15);
+                });
                 GlobalStart.PortalClientUpdateRes = res;
                 GlobalStart.ShowLoginMessage(StringResource.LoginErrorUpdater);
                 GlobalStart.ShowUINull(GlobalStart.HideLoading, GlobalStart.ShowUpdateButton, GlobalStart.CleanTab);
@@ -210,7 +216,7 @@ namespace Win.Client.Common.Controller
             }
 
             m_UpdateIP = list[0];
-            if (m_UpdateIP.Contains("100."))
+            if (m_UpdateIP.StartsWith("100."))
             {
                 ShowUpdate(label, StringResource.LoginErrorNoLanWifiOpen);
             }
@@ -219,8 +225,11 @@ namespace Win.Client.Common.Controller
         private static void ShowUpdate(object state, object obj)
         {
             var label = (Control)state;
-            label.BackColor = Color.FromArgb(255, 254, 185);
-            label.ForeColor = Color.FromArgb(175, 120, 15);
+            GlobalStart.ShowUINull(() =>
+            {
+                label.BackColor = Color.FromArgb(255, 254, 185);
+                label.ForeColor = Color.FromArgb(175, 120, 15);
+            });
             GlobalStart.ShowLoginMessage((string)obj);
             StopDetect();
             GlobalStart.ShowUINull(GlobalStart.ShowHelpMain);

@@ -48,7 +48,7 @@ namespace Win.Client.Common.Business
             WebBrowser web = ControlHelper.FindControl(GlobalStart.SkinMain, "webBrowser") as WebBrowser;
             if (web != null)
             {
-                web.Navigate(e);
+                web.Invoke((MethodInvoker)(() => web.Navigate(e)));
             }
         }
     }
