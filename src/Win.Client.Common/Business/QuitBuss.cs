@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using Win.Client.Common.Utilities;
@@ -14,14 +13,12 @@ namespace Win.Client.Common.Business
 	{
 		public ThreadStart StartOFFLine
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return new ThreadStart(SendQuitRequest);
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SendQuitRequest()
 		{
 			PortalQuitReq portalQuitReq = new PortalQuitReq();
@@ -31,7 +28,6 @@ namespace Win.Client.Common.Business
 			PortalHelper.GetQuit(portalQuitReq, new Action<PortalQuitRes>(OnQuitResponse));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnQuitResponse(PortalQuitRes e)
 		{
 			bool success = e.res_code == "2000";

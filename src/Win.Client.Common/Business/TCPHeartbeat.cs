@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Text;
 using Win.Framework.Socket;
 
@@ -14,7 +13,6 @@ namespace Win.Client.Common.Business
 
 		private readonly string _ReqJson;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TCPHeartbeat(string json)
 		{
 			_IP = System.Configuration.ConfigurationManager.AppSettings["HeartbeatIp"];
@@ -32,32 +30,27 @@ namespace Win.Client.Common.Business
 
 		public string ReqJson
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _ReqJson;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void StartConnection()
 		{
 			_Client.StartConnection();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void StopConnection()
 		{
 			_Client.StopConnection();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SendCommand(string txt)
 		{
 			_Client.SendCommand(txt + "\r\n");
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Client_OnErrorMsg(string e)
 		{
 			try
@@ -68,7 +61,6 @@ namespace Win.Client.Common.Business
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Client_OnRecevice(string e)
 		{
 			try
@@ -79,7 +71,6 @@ namespace Win.Client.Common.Business
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Client_OnStateInfo(string e, SocketState i)
 		{
 			try

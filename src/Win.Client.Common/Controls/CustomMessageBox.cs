@@ -29,12 +29,10 @@ namespace Win.Client.Common.Controls
             None
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private CustomMessageBox()
         {
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static DialogResult DoShowDialog(Form owner, MessageBoxTimer e)
         {
             DialogResult ret=DialogResult.OK;
@@ -50,7 +48,6 @@ namespace Win.Client.Common.Controls
             return ret;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(Form owner, string msg, string caption, MsgBoxButtons btns, MsgBoxIcons icon)
         {
            using (MessageBoxTimer e = new MessageBoxTimer())
@@ -60,61 +57,51 @@ namespace Win.Client.Common.Controls
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(string msg, string caption, MsgBoxButtons btns, MsgBoxIcons icon)
         {
             return Show(null, msg, caption, btns, icon);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(Form owner, string msg, string caption, MsgBoxIcons icon)
         {
             return Show(owner, msg, caption, MsgBoxButtons.OK, icon);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(string msg, string caption, MsgBoxIcons icon)
         {
             return Show(null, msg, caption, MsgBoxButtons.OK, icon);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(Form owner, string msg, MsgBoxButtons btns, MsgBoxIcons icon)
         {
             return Show(owner, msg, (string)Properties.Resources.CAP, btns, icon);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(string msg, MsgBoxButtons btns, MsgBoxIcons icon)
         {
             return Show(null, msg, (string)Properties.Resources.CAP, btns, icon);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(Form owner, string msg, string caption)
         {
             return Show(owner, msg, caption, MsgBoxIcons.Info);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(string msg, string caption)
         {
             return Show(null, msg, caption, MsgBoxIcons.Info);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(Form owner, string msg, MsgBoxIcons icon)
         {
             return Show(owner, msg, (string)Properties.Resources.CAP, icon);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(string msg, MsgBoxIcons icon)
         {
             return Show((Form)null, msg, (string)Properties.Resources.CAP, icon);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(Form owner, string fmt, int i)
         {
            using (MessageBoxTimer e = new MessageBoxTimer(i))
@@ -124,7 +111,6 @@ namespace Win.Client.Common.Controls
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DialogResult Show(string fmt, params object[] args)
         {
             string msg = string.Format(fmt, args);

@@ -2,13 +2,11 @@ using Win.WinSkin;
 using Win.WinSkin.Controls;
 using Win.Client.Resources;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 
 namespace Win.Client.Common.FormView
 {
     public class LoginHomeImage
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static WinPictureBox NewCenterLogo()
         {
             WinPictureBox control = new WinPictureBox();
@@ -21,7 +19,6 @@ namespace Win.Client.Common.FormView
             return control;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static WinGifBox NewLoading()
         {
             WinGifBox control = new WinGifBox();
@@ -37,7 +34,6 @@ namespace Win.Client.Common.FormView
     }
     public class LoginHomeMisButton
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Win.Client.Common.Controls.MisButton NewMisButton()
         {
             Win.Client.Common.Controls.MisButton control = new Win.Client.Common.Controls.MisButton();
@@ -57,7 +53,6 @@ namespace Win.Client.Common.FormView
     }
     public class LoginHomeLabel
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Win.WinSkin.Controls.WinLabel NewErrorLabel(string error)
         {
             Win.WinSkin.Controls.WinLabel control = new Win.WinSkin.Controls.WinLabel();

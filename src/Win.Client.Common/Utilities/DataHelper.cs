@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections.Generic;
 using Win.Client.Model;
-using System.Runtime.CompilerServices;
 
 namespace Win.Client.Common.Utilities
 {
@@ -25,7 +24,6 @@ namespace Win.Client.Common.Utilities
         /// 读取用户
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Win.Client.Model.User GetUser()
         {
             Win.Client.Model.User user = null;
@@ -42,7 +40,6 @@ namespace Win.Client.Common.Utilities
         /// 存储用户
         /// </summary>
         /// <param name="user"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveUser(Win.Client.Model.User user)
         {
             fs = new FileStream("./Config", FileMode.OpenOrCreate);
@@ -56,7 +53,6 @@ namespace Win.Client.Common.Utilities
         /// <summary>
         /// 读取 门户防代理
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Win.Client.Model.PortalAntiPorxyRes GetPortalAntiPorxy()
         {
             try
@@ -77,7 +73,6 @@ namespace Win.Client.Common.Utilities
         /// 存储 门户防代理
         /// </summary>
         /// <param name="portalAntiPorxyRes"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SavePortalAntiPorxy(Win.Client.Model.PortalAntiPorxyRes portalAntiPorxyRes)
         {
             fs = new FileStream("./PolealAntiPorxy.bat", FileMode.OpenOrCreate);
@@ -90,7 +85,6 @@ namespace Win.Client.Common.Utilities
         /// <summary>
         /// 存储USB的信息
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveAllUSB()
         {
             var list = USBHelper.AllUsbDevices;
@@ -102,7 +96,6 @@ namespace Win.Client.Common.Utilities
         /// 非首次保存之前原来的USB的信息也会保存
         /// </summary>
         /// <param name="usblist"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveAllUSB(IList<PnPEntity> usblist)
         {
             var list = GetAllUSB();
@@ -136,7 +129,6 @@ namespace Win.Client.Common.Utilities
         /// 保存所有的USB记录
         /// </summary>
         /// <param name="list"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveAllUSB(IList<PnpPortalPorxyUsb> list)
         {
             fs = new FileStream("./Usb", FileMode.OpenOrCreate);
@@ -149,7 +141,6 @@ namespace Win.Client.Common.Utilities
         /// 更新
         /// </summary>
         /// <param name="pnpPortalPorxyUsb"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveAllUSB(PnpPortalPorxyUsb pnpPortalPorxyUsb)
         {
             var allUsb = GetAllUSB();
@@ -167,7 +158,6 @@ namespace Win.Client.Common.Utilities
         /// 获取所有USB
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static IList<PnpPortalPorxyUsb> GetAllUSB()
         {
             fs = new FileStream("./Usb", FileMode.OpenOrCreate);

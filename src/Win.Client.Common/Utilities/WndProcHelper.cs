@@ -21,7 +21,6 @@ namespace Win.Client.Common.Utilities
         /// <summary>
         /// 获取USB列表
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.NoOptimization)]
         public static IList<PnpPortalPorxyUsb> GetUSBDevice(Message message)
         {
             IList<PnpPortalPorxyUsb> res = null;
@@ -40,7 +39,6 @@ namespace Win.Client.Common.Utilities
         /// <summary>
         /// 获取USB列表
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.NoOptimization)]
         public static IList<PnpPortalPorxyUsb> GetUSBDevice()
         {
             IAsyncResult resUSB = getUSBList.BeginInvoke(null, getUSBList);
@@ -52,7 +50,6 @@ namespace Win.Client.Common.Utilities
         /// <summary>
         /// 将获取USB列表封装成一个单独方法，便于调用
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.NoOptimization)]
         private static IList<PnpPortalPorxyUsb> LoadUSBList()
         {
             //保存所有USB设备
