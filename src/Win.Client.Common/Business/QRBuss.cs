@@ -31,13 +31,13 @@ namespace Win.Client.Common.Business
                 {
                     GlobalStart.QRString = "";
                     GlobalStart.QRErrorString = e.ErrorMessage;
-                    GlobalStart.ShowUINull(new Action[] { GlobalStart.HideLoading, GlobalStart.ShowQRMain, EnableQRResetButton });
+                    GlobalStart.ShowUINull(GlobalStart.HideLoading, GlobalStart.ShowQRMain, EnableQRResetButton);
                 }
                 else {
                     GlobalStart.QRString = e.uuid;
                     GlobalStart.QRErrorString = e.ErrorMessage;
                     GlobalStart.QRStuts = null;
-                    GlobalStart.ShowUINull(new Action[] { GlobalStart.HideLoading, GlobalStart.ShowQRMain, EnableQRResetButton });
+                    GlobalStart.ShowUINull(GlobalStart.HideLoading, GlobalStart.ShowQRMain, EnableQRResetButton);
                     timer.Start();
                 }
             }));
@@ -66,8 +66,8 @@ namespace Win.Client.Common.Business
                 {
                     GlobalStart.QRString = "";
                     GlobalStart.QRErrorString = StaticVariable.qrErrorTip;
-                    GlobalStart.ShowUINull(new Action[] { GlobalStart.CleanMain, GlobalStart.ShowQRMain });
-                    GlobalStart.ShowUINull(new Action[] { GlobalStart.ShowQRRestBtn });
+                    GlobalStart.ShowUINull(GlobalStart.CleanMain, GlobalStart.ShowQRMain);
+                    GlobalStart.ShowUINull(GlobalStart.ShowQRRestBtn);
                     timer.Stop();
                     return;
                 }
@@ -106,29 +106,29 @@ namespace Win.Client.Common.Business
                         {
                             GlobalStart.QRString = null;
                             GlobalStart.QRErrorString = StaticVariable.qrExpiredTip;
-                            GlobalStart.ShowUINull(new Action[] { GlobalStart.ShowQRRestBtn });
+                            GlobalStart.ShowUINull(GlobalStart.ShowQRRestBtn);
                             StopTimer();
                         }
                         else if (status == QRStatus.REFUSED)
                         {
                             GlobalStart.QRString = null;
                             GlobalStart.QRErrorString = StaticVariable.qrRefusedTip;
-                            GlobalStart.ShowUINull(new Action[] { GlobalStart.ShowQRRestBtn });
+                            GlobalStart.ShowUINull(GlobalStart.ShowQRRestBtn);
                             StopTimer();
                         }
 
-                        GlobalStart.ShowUINull(new Action[] { GlobalStart.ShowQRStatusPic, GlobalStart.ShowQRError});
+                        GlobalStart.ShowUINull(GlobalStart.ShowQRStatusPic, GlobalStart.ShowQRError);
                     }
 
                     if (e.status == QRStatus.CONFIRMED)
                     {
-                        GlobalStart.ShowUINull(new Action[] {GlobalStart.HideLoading,
+                        GlobalStart.ShowUINull(GlobalStart.HideLoading,
                         GlobalStart.HideCentLogo,
                         GlobalStart.CleanMain,
                         GlobalStart.ShowMain,
                         GlobalStart.RemoveLoginMessage,
                         GlobalStart.RemoveProgressBar,
-                        GlobalStart.CleanTab});
+                        GlobalStart.CleanTab);
 
                         GlobalStart.IsOnLine = true;
 

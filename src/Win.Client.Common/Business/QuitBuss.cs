@@ -33,7 +33,7 @@ namespace Win.Client.Common.Business
 			bool success = e.res_code == "2000";
 			if (!success)
 			{
-				GlobalStart.ShowUINull(new Action[] { GlobalStart.HideLoading });
+				GlobalStart.ShowUINull(GlobalStart.HideLoading);
 				if (GlobalStart.IsClose)
 				{
 					GlobalStart.IsClose = false;
@@ -63,7 +63,7 @@ namespace Win.Client.Common.Business
 			GlobalStart.QRString = null;
 			GlobalStart.QRStuts = null;
 			GlobalStart.IsOnLine = false;
-			GlobalStart.ShowUINull(new Action[] { GlobalStart.HideLoading, GlobalStart.HideMain, GlobalStart.ShowLoginMain, GlobalStart.GetUserData });
+			GlobalStart.ShowUINull(GlobalStart.HideLoading, GlobalStart.HideMain, GlobalStart.ShowLoginMain, GlobalStart.GetUserData);
 			if (GlobalStart.IsClose)
 			{
 				Process.GetCurrentProcess().Kill();

@@ -28,10 +28,7 @@ namespace Win.Client.Common.Controller
 
             GlobalStart.IsClose = true; 
             var quitBuss = new QuitBuss(); 
-            GlobalStart.ShowUINull(new Action[]
-            {
-                GlobalStart.ShowLoading,
-            });
+            GlobalStart.ShowUINull(GlobalStart.ShowLoading);
              
             GlobalStart.RunThread(quitBuss.StartOFFLine);
         }

@@ -35,7 +35,7 @@ namespace Win.Client.Common.Controller
         }
         public static void Btnqrrest_Click(Object sender, EventArgs e)
         {
-            GlobalStart.ShowUINull(new Action[] { GlobalStart.CleanMain, GlobalStart.HideQRRestBtn });
+            GlobalStart.ShowUINull(GlobalStart.CleanMain, GlobalStart.HideQRRestBtn);
             QrGetUuidReq req = new QrGetUuidReq();
             req.user_ip = IpHelper.GetIpAddress().GetCurrentAddress();
             req.bas_name = BasHelper.GetBasName();

@@ -29,7 +29,7 @@ namespace Win.Client.Common.Controller
         public static void BtnOffline_Click(object sender, EventArgs e)
         {
             QuitBuss quit = new QuitBuss();
-            GlobalStart.ShowUINull(new Action[] { GlobalStart.ShowLoading });
+            GlobalStart.ShowUINull(GlobalStart.ShowLoading);
             GlobalStart.QUIT_TYPE = "强制下线退出";
             GlobalStart.RunThread(quit.StartOFFLine);
         }
