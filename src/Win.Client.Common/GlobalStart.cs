@@ -231,7 +231,7 @@ namespace Win.Client.Common
             bool check = label == null;
             if (check)
             {
-                label = (WinLabelNomal)MainQRImage.NewQrMessLabel(QRErrorString);
+                label = MainQRImage.NewQrMessLabel(QRErrorString);
                 SkinMain.Controls.Add(label);
             }
             else
@@ -246,7 +246,7 @@ namespace Win.Client.Common
         public static void ShowQRStatusPic()
         {
             SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "qrStatusImage"));
-            WinGifBox qrStatusImagePic = (WinGifBox)MainQRImage.NewQRStatPictureBox();
+            WinGifBox qrStatusImagePic = MainQRImage.NewQRStatPictureBox();
             SkinMain.Controls.Add(qrStatusImagePic);
             SkinMain.Controls.SetChildIndex(qrStatusImagePic, 0);
             SkinMain.Refresh();

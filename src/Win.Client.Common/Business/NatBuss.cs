@@ -93,7 +93,7 @@ namespace Win.Client.Common.Business
             {
                 return;
             }
-            Nat_Info nat = (Nat_Info)antiPorxyRes.nat_info;
+            Nat_Info nat = antiPorxyRes.nat_info;
 
             if (nat == null)
             {

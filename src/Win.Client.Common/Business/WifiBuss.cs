@@ -60,7 +60,7 @@ namespace Win.Client.Common.Business
 
         private void DetectionPortalPorxy()
         {
-            var res = (PortalAntiPorxyRes)DataHelper.GetPortalAntiPorxy();
+            var res = DataHelper.GetPortalAntiPorxy();
             if (res == null)
             {
                 return;

@@ -51,7 +51,7 @@ namespace Win.Client.Common.Controller
         public static void Btnmini_Click(object sender, EventArgs e)
         {
 
-            ((SkinMain)GlobalStart.SkinMain).skin.WindowState = FormWindowState.Minimized;
+            GlobalStart.SkinMain.skin.WindowState = FormWindowState.Minimized;
          
         }
         /// <summary>
@@ -81,14 +81,14 @@ namespace Win.Client.Common.Controller
         /// <summary>
         /// 登录处理操作
         /// </summary>
-        /// <param name="e"></param>
-        static void Login(object e)
+        /// <param name="button"></param>
+        static void Login(Control button)
         {
             string employee_account;
             string employee_password;
 
-            employee_account = ((Control)e).Parent.FindControl(StringResource.LoginEmployeeAccount).Text.Trim();
-            employee_password = ((Control)e).Parent.FindControl(StringResource.LoginEmployeePassword).Text;
+            employee_account = button.Parent.FindControl(StringResource.LoginEmployeeAccount).Text.Trim();
+            employee_password = button.Parent.FindControl(StringResource.LoginEmployeePassword).Text;
             if (string.IsNullOrEmpty(employee_account) || string.IsNullOrEmpty(employee_password))
             {
                 GlobalStart.ShowLoginMessage(StringResource.LoginNullError);
@@ -159,7 +159,7 @@ namespace Win.Client.Common.Controller
          
             button = sender as MisButton;
 
-            ctlEmployeeAccount = ((Control)GlobalStart.SkinMain).FindControl(StringResource.LoginEmployeeAccount);
+            ctlEmployeeAccount = GlobalStart.SkinMain.FindControl(StringResource.LoginEmployeeAccount);
             employee_account = ctlEmployeeAccount.Text.Trim();
             isVerify = Regex.IsMatch(employee_account, StringResource.RegExLoginPhone);
             if (!isVerify)

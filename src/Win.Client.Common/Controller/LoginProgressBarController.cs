@@ -67,7 +67,7 @@ namespace Win.Client.Common.Controller
             if (n == 1)
             {
                 GlobalStart.ShowLoginMessage(StringResource.LoginDetectLan);
-                var lblHint = (Control)ControlHelper.FindControl(GlobalStart.SkinMain, "lblHint");
+                var lblHint = ControlHelper.FindControl(GlobalStart.SkinMain, "lblHint");
                 lblHint.BackColor = Color.FromArgb(40, 203, 255);
                 lblHint.ForeColor = Color.White;
             }
@@ -222,15 +222,14 @@ namespace Win.Client.Common.Controller
             }
         }
 
-        private static void ShowUpdate(object state, object obj)
+        private static void ShowUpdate(Control label, string message)
         {
-            var label = (Control)state;
             GlobalStart.ShowUINull(() =>
             {
                 label.BackColor = Color.FromArgb(255, 254, 185);
                 label.ForeColor = Color.FromArgb(175, 120, 15);
             });
-            GlobalStart.ShowLoginMessage((string)obj);
+            GlobalStart.ShowLoginMessage(message);
             StopDetect();
             GlobalStart.ShowUINull(GlobalStart.ShowHelpMain);
             GlobalStart.ShowUINull(GlobalStart.HideLoading, GlobalStart.GetUserData);

@@ -74,12 +74,12 @@ namespace Win.Client.Common.Controls
 
         public static DialogResult Show(Form owner, string msg, MsgBoxButtons btns, MsgBoxIcons icon)
         {
-            return Show(owner, msg, (string)Properties.Resources.CAP, btns, icon);
+            return Show(owner, msg, Properties.Resources.CAP, btns, icon);
         }
 
         public static DialogResult Show(string msg, MsgBoxButtons btns, MsgBoxIcons icon)
         {
-            return Show(null, msg, (string)Properties.Resources.CAP, btns, icon);
+            return Show(null, msg, Properties.Resources.CAP, btns, icon);
         }
 
         public static DialogResult Show(Form owner, string msg, string caption)
@@ -94,12 +94,12 @@ namespace Win.Client.Common.Controls
 
         public static DialogResult Show(Form owner, string msg, MsgBoxIcons icon)
         {
-            return Show(owner, msg, (string)Properties.Resources.CAP, icon);
+            return Show(owner, msg, Properties.Resources.CAP, icon);
         }
 
         public static DialogResult Show(string msg, MsgBoxIcons icon)
         {
-            return Show((Form)null, msg, (string)Properties.Resources.CAP, icon);
+            return Show((Form)null, msg, Properties.Resources.CAP, icon);
         }
 
         public static DialogResult Show(Form owner, string fmt, int i)

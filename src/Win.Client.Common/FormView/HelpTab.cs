@@ -38,7 +38,7 @@ namespace Win.Client.Common.FormView
         /// <summary>
         /// 创建带样式的按钮
         /// </summary>
-        private static UIButton CreateTabButton(object name, object text, Point location)
+        private static UIButton CreateTabButton(string name, string text, Point location)
         {
             UIButton btn = new UIButton()
             {
@@ -52,8 +52,8 @@ namespace Win.Client.Common.FormView
                 PressedImage=Win.Client.Resources.ImageResource.tab_hover,
                 Font=new Font("微软雅黑",12,FontStyle.Regular),
                 ForeColor=Color.FromArgb(85,85,85),
-                Text=(string)text,
-                Name=(string)name,
+                Text=text,
+                Name=name,
             };
             btn.MouseEnter += new EventHandler(Win.Client.Common.Controller.HelpTabButtonController.Btn_MouseEnter);
             btn.MouseLeave += new EventHandler(Win.Client.Common.Controller.HelpTabButtonController.Btn_MouseLeave);

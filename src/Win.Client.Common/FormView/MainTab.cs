@@ -38,7 +38,7 @@ namespace Win.Client.Common.FormView
             return winPanelTab;
         }
 
-        private static UIButton GetTabButton(object name, object text,Point point)
+        private static UIButton GetTabButton(string name, string text,Point point)
         {
             var bt = new UIButton();
             bt.TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
@@ -51,8 +51,8 @@ namespace Win.Client.Common.FormView
             bt.PressedImage = ImageResource.tab_hover;
             bt.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular);
             bt.ForeColor = System.Drawing.Color.FromArgb(85, 85, 85);
-            bt.Text = (string)text;
-            bt.Name = (string)name;
+            bt.Text = text;
+            bt.Name = name;
 
             bt.MouseEnter += MainTabButtonController.Btn_MouseEnter;
             bt.MouseLeave += MainTabButtonController.Btn_MouseLeave;

@@ -27,7 +27,7 @@ namespace Win.Client.Common.Utilities
 
             md5 = new MD5CryptoServiceProvider();
             buffer = Encoding.UTF8.GetBytes(myString);
-            hash = (byte[])md5.ComputeHash(buffer);
+            hash = md5.ComputeHash(buffer);
             myStr = BitConverter.ToString(hash);
             myEnStr = myStr.Replace("-", "");
 
