@@ -182,8 +182,7 @@ namespace Win.Client.Common
         public static void ShowQRMain()
         {
             Control qrMainPanel = ControlHelper.FindControl(SkinMain, "qrMainPanel");
-            bool Check = qrMainPanel == null;
-            if (Check)
+            if (qrMainPanel == null)
             {
                 SkinMain.Controls.Add(MainQRImage.NewQRPictureBox());
             }
@@ -193,8 +192,7 @@ namespace Win.Client.Common
             }
 
             Control loginMainPanel = ControlHelper.FindControl(SkinMain, "loginMainPanel");
-            bool Checked = loginMainPanel == null;
-            if (Checked)
+            if (loginMainPanel == null)
             {
                 SkinMain.Controls.Add(MainQRImage.NewQRHelperPictureBox());
             }
@@ -205,9 +203,7 @@ namespace Win.Client.Common
         public static void ShowQRRestBtn()
         {
             Control qrRestBtn = ControlHelper.FindControl(SkinMain, "qrRestBtn");
-            bool check = qrRestBtn == null;
-
-            if (check)
+            if (qrRestBtn == null)
                 SkinMain.Controls.Add(LoginHomeTab.NewQRRestButton());
 
         }
@@ -228,8 +224,7 @@ namespace Win.Client.Common
         {
 
             WinLabelNomal label = ControlHelper.FindControl(SkinMain, "qrMessLable") as WinLabelNomal;
-            bool check = label == null;
-            if (check)
+            if (label == null)
             {
                 label = MainQRImage.NewQrMessLabel(QRErrorString);
                 SkinMain.Controls.Add(label);
@@ -325,8 +320,7 @@ namespace Win.Client.Common
         public static void ShowProgressBar()
         {
             WinProgressBarEx progress = ControlHelper.FindControl(SkinMain, "loginPorgress") as WinProgressBarEx;
-            bool check = progress == null;
-            if (check)
+            if (progress == null)
             {
                 SkinMain.Controls.Add(LoginProgressBar.NewProgressBar());
             }
@@ -415,8 +409,7 @@ namespace Win.Client.Common
             CleanMain();
 
             Control loading = ControlHelper.FindControl(SkinMain, "loading");
-            bool check = loading == null;
-            if (check)
+            if (loading == null)
             {
                 loading = LoginHomeImage.NewLoading();
             }
@@ -532,9 +525,7 @@ namespace Win.Client.Common
             Action showMessage = () =>
             {
                 WinLabel label = ControlHelper.FindControl(SkinMain, "lblHint") as WinLabel;
-                bool check = label == null;
-
-                if (check)
+                if (label == null)
                 {
                     SkinMain.Controls.Add(LoginHomeLabel.NewErrorLabel(errormessage));
                 }
@@ -559,8 +550,7 @@ namespace Win.Client.Common
         public static void RemoveLoginMessage()
         {
             Control ctrl = ControlHelper.FindControl(SkinMain, "lblHint");
-            bool check = ctrl != null;
-            if (check)
+            if (ctrl != null)
             {
                 SkinMain.Controls.Remove(ctrl);
             }
@@ -577,8 +567,7 @@ namespace Win.Client.Common
         public static void GetUserData()
         {
             User user = DataHelper.GetUser();
-            bool check = user == null;
-            if (!check)
+            if (user != null)
             {
                 Control usernameTextBox = ControlHelper.FindControl(SkinMain, "nameTextBox");
 

@@ -17,24 +17,23 @@ namespace Win.Client.Common.Business
         public void GethelpMsg(string name)
         {
             WinPictureBox pictureBox = new WinPictureBox();
-            string paraName = name;
-            if (paraName == "AN_SONWS1")
+            if (name == "AN_SONWS1")
             {
                 pictureBox.Image = HelpResource.光猫连接方法;
             }
-            else if (paraName == "PC_SONWS2")
+            else if (name == "PC_SONWS2")
             {
                 pictureBox.Image = HelpResource.PC机连接无线网络方法x;
             }
-            else if (paraName == "BLAN_SONWS3")
+            else if (name == "BLAN_SONWS3")
             {
                 pictureBox.Image = HelpResource.B_LAN连接方式1;
             }
-            else if (paraName == "LAN_SONWS4")
+            else if (name == "LAN_SONWS4")
             {
                 pictureBox.Image = HelpResource.PC连接有线网络方法x;
             }
-            else if (paraName == "DHCP_SONWS5")
+            else if (name == "DHCP_SONWS5")
             {
                 pictureBox.Image = HelpResource.路由器连接方法及关闭DHCP;
             }

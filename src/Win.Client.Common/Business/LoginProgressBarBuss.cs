@@ -39,8 +39,6 @@ namespace Win.Client.Common.Business
         //显示模态
         private void ShowModel()
         {
-            AuthBuss authBuss;
-
             if (GlobalStart.IsSaveUser)
             {
                 User user = new Win.Client.Model.User();
@@ -49,7 +47,7 @@ namespace Win.Client.Common.Business
                 Common.Utilities.DataHelper.SaveUser(user);
             }
 
-            authBuss = new AuthBuss(Name, Password);
+            AuthBuss authBuss = new AuthBuss(Name, Password);
 
             GlobalStart.ShowUINull(GlobalStart.ShowLoading, GlobalStart.ShowProgressBar);
 

@@ -57,8 +57,7 @@ namespace Win.Client.Common.Business
         }
         private static void Timer_Elapsed(object sender, ElapsedEventArgs args)
         {
-            QrUuidStatusReq uuidStatusReq;
-            uuidStatusReq = new QrUuidStatusReq();
+            QrUuidStatusReq uuidStatusReq = new QrUuidStatusReq();
             uuidStatusReq.uuid = GlobalStart.QRString;
             PortalHelper.GetQueryStatus(new Action<UuidStatusRes>(e =>
             {
@@ -85,8 +84,7 @@ namespace Win.Client.Common.Business
                             GlobalStart.SessionID = e.session_id;
                             GlobalStart.UserName = e.user_name;
 
-                            User user = new User();
-                            user = DataHelper.GetUser();
+                            User user = DataHelper.GetUser();
                             if (user == null) user = new User();
                             user.Name = e.user_name;
                             user.SessionID = e.session_id;

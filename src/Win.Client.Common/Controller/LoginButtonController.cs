@@ -38,8 +38,7 @@ namespace Win.Client.Common.Controller
             }
             else
             {
-                Process CURRENT_PROCESS = Process.GetCurrentProcess();
-                CURRENT_PROCESS.Kill();
+                Process.GetCurrentProcess().Kill();
             }
         }
 
@@ -84,11 +83,8 @@ namespace Win.Client.Common.Controller
         /// <param name="button"></param>
         static void Login(Control button)
         {
-            string employee_account;
-            string employee_password;
-
-            employee_account = button.Parent.FindControl(StringResource.LoginEmployeeAccount).Text.Trim();
-            employee_password = button.Parent.FindControl(StringResource.LoginEmployeePassword).Text;
+            string employee_account = button.Parent.FindControl(StringResource.LoginEmployeeAccount).Text.Trim();
+            string employee_password = button.Parent.FindControl(StringResource.LoginEmployeePassword).Text;
             if (string.IsNullOrEmpty(employee_account) || string.IsNullOrEmpty(employee_password))
             {
                 GlobalStart.ShowLoginMessage(StringResource.LoginNullError);
@@ -115,19 +111,13 @@ namespace Win.Client.Common.Controller
         /// <param name="e"></param>
         public static void BtnUpdate_Click(object sender, EventArgs e)
         {
-            string args;
-            string path;
-            Process p;
-            ProcessStartInfo processStartInfo;
-            args = GlobalStart.PortalClientUpdateRes.update_url;
-            path = System.IO.Path.Combine(Application.StartupPath, "UpgradePortalClient.exe");
-            p = new Process();
-            processStartInfo = new ProcessStartInfo(path, args);
-            p.StartInfo = processStartInfo;
+            string args = GlobalStart.PortalClientUpdateRes.update_url;
+            string path = System.IO.Path.Combine(Application.StartupPath, "UpgradePortalClient.exe");
+            Process p = new Process();
+            p.StartInfo = new ProcessStartInfo(path, args);
             p.StartInfo.UseShellExecute = false;
             p.Start();
-            Process CURRENT_PROCESS = Process.GetCurrentProcess();
-            CURRENT_PROCESS.Kill();
+            Process.GetCurrentProcess().Kill();
         }
 
         /// <summary>
@@ -151,18 +141,11 @@ namespace Win.Client.Common.Controller
         /// <param name="e"></param>
         public static void Btnmis_Click(object sender, EventArgs e)
         {
-            MisButton button;
-            Control ctlEmployeeAccount;
-            string employee_account;
-            bool isVerify;
-            DynamicPwdBuss buess;
-         
-            button = sender as MisButton;
+            MisButton button = sender as MisButton;
 
-            ctlEmployeeAccount = GlobalStart.SkinMain.FindControl(StringResource.LoginEmployeeAccount);
-            employee_account = ctlEmployeeAccount.Text.Trim();
-            isVerify = Regex.IsMatch(employee_account, StringResource.RegExLoginPhone);
-            if (!isVerify)
+            Control ctlEmployeeAccount = GlobalStart.SkinMain.FindControl(StringResource.LoginEmployeeAccount);
+            string employee_account = ctlEmployeeAccount.Text.Trim();
+            if (!Regex.IsMatch(employee_account, StringResource.RegExLoginPhone))
             {
                 GlobalStart.ShowLoginMessage(StringResource.LoginPhoneError);
                 return;
@@ -177,7 +160,7 @@ namespace Win.Client.Common.Controller
 
             button.StartTimer();
 
-            buess = new DynamicPwdBuss(ctlEmployeeAccount.Text.Trim());
+            DynamicPwdBuss buess = new DynamicPwdBuss(ctlEmployeeAccount.Text.Trim());
 
             buess.CreateGetDynamicPwdThread();
         }

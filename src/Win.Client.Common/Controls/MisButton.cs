@@ -34,15 +34,11 @@ namespace Win.Client.Common.Controls
         { 
             int intDynamicPwd = (int)(DateTime.Now - DateTimeDynamicPwd).TotalSeconds;
 
-            bool v = InvokeRequired;
-
             SendOrPostCallback update = delegate
             {
                 this.Text = (80 - intDynamicPwd) + "秒";
 
-                bool b = intDynamicPwd >= 80;
-
-                if (b)
+                if (intDynamicPwd >= 80)
                 { 
                     NormalImage = ImageResource.重新获取_可点击; 
                     Enabled = true;
@@ -51,7 +47,7 @@ namespace Win.Client.Common.Controls
                 }
             };
 
-            if (v)
+            if (InvokeRequired)
             {
                 _syncContext.Post(update, null);
             }

@@ -14,8 +14,7 @@ namespace Win.Client.Common.FormView
         /// <returns></returns>
         public static WinAlphaWaterTextBoxEx NewNameTextBox()
         {
-            WinAlphaWaterTextBoxEx nameTextBox = CreateTextBox("nameTextBox", "登录账号", new System.Drawing.Point(280, 310), false);
-            return nameTextBox;
+            return CreateTextBox("nameTextBox", "登录账号", new System.Drawing.Point(280, 310), false);
         }
 
         /// <summary>
@@ -24,8 +23,7 @@ namespace Win.Client.Common.FormView
         /// <returns></returns>
         public static WinAlphaWaterTextBoxEx NewPasswordTextBox()
         {
-            WinAlphaWaterTextBoxEx passwordTextBox = CreateTextBox("passwordTextBox", "登录密码", new System.Drawing.Point(280, 360), true);
-            return passwordTextBox;
+            return CreateTextBox("passwordTextBox", "登录密码", new System.Drawing.Point(280, 360), true);
         }
 
         /// <summary>

@@ -18,8 +18,7 @@ namespace Win.Client.Common.FormView
         /// <returns></returns>
         public static WinPictureBox NewQRPictureBox()
         {
-            WinPictureBox pictureBox;
-            pictureBox = new WinPictureBox();
+            WinPictureBox pictureBox = new WinPictureBox();
             pictureBox.Size = new Size(180, 180);
             pictureBox.BackgroundImage = QRCoderHelper.Create(GlobalStart.QRString);
             pictureBox.Location = new System.Drawing.Point(260, 290);
@@ -34,8 +33,7 @@ namespace Win.Client.Common.FormView
         /// <returns></returns>
         public static WinPictureBox NewQRHelperPictureBox()
         {
-            WinPictureBox pictureBox;
-            pictureBox = new WinPictureBox();
+            WinPictureBox pictureBox = new WinPictureBox();
             pictureBox.Size = new Size(204, 264);
             pictureBox.BackgroundImage = ImageResource.扫一扫示意图;
             pictureBox.Location = new System.Drawing.Point(440, 300);
@@ -88,8 +86,7 @@ namespace Win.Client.Common.FormView
         /// <returns></returns>
         public static WinLabelNomal NewQrMessLabel(string text)
         {
-            WinLabelNomal messlabel;
-            messlabel = new WinLabelNomal();
+            WinLabelNomal messlabel = new WinLabelNomal();
             messlabel.Size = new Size(160, 20);
             messlabel.BackColor = Color.Transparent;
             messlabel.Font = new Font("微软雅黑", 10, FontStyle.Regular);

@@ -8,30 +8,17 @@ namespace Win.Client.Common.Utilities
     {
         public static String MD5(String srcString)
         {
-            MD5CryptoServiceProvider MD5Provider;
-
-            string s;
-            MD5Provider = new MD5CryptoServiceProvider();
-            s = BitConverter.ToString(MD5Provider.ComputeHash(Encoding.Default.GetBytes(srcString)));
+            MD5CryptoServiceProvider MD5Provider = new MD5CryptoServiceProvider();
+            string s = BitConverter.ToString(MD5Provider.ComputeHash(Encoding.Default.GetBytes(srcString)));
             s = s.Replace("-", "");
             return s;
         }
 
         public static String GetMD5(String myString)
         {
-            MD5 md5;
-            byte[] buffer;
-            byte[] hash;
-            String myStr;
-            String myEnStr;
-
-            md5 = new MD5CryptoServiceProvider();
-            buffer = Encoding.UTF8.GetBytes(myString);
-            hash = md5.ComputeHash(buffer);
-            myStr = BitConverter.ToString(hash);
-            myEnStr = myStr.Replace("-", "");
-
-            return myEnStr;
+            MD5 md5 = new MD5CryptoServiceProvider();
+            byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(myString));
+            return BitConverter.ToString(hash).Replace("-", "");
         }
 
         public static String EncodeBase64(String code)

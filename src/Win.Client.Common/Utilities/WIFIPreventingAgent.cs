@@ -93,13 +93,12 @@ namespace Win.Client.Common.Utilities
             }
 
             //获取当前系统中所有网络连接  
-            NetworkInterface[] adapters = NetworkInterface.GetAllNetworkInterfaces(); ;
+            NetworkInterface[] adapters = NetworkInterface.GetAllNetworkInterfaces();
 
             foreach (NetworkInterface adapter in adapters)
             {
-                String adapterName = null;
                 //网络描述
-                adapterName = adapter.Description;
+                String adapterName = adapter.Description;
                 //判断是否符合条件的网卡
                 if (adapter.NetworkInterfaceType != NetworkInterfaceType.Wireless80211)
                 {
@@ -239,7 +238,6 @@ namespace Win.Client.Common.Utilities
 
             ServiceController[] ControllOnName = null;
             ServiceController controller = new ServiceController();
-            ServiceController serviceController = null;
              
             ControllOnName = ServiceController.GetServices();
             //xp,win7上使用 service HostedNetworkSvc,win8.1上service Netman, Microsoft Hosted Network Virtual Adapter   
@@ -256,8 +254,7 @@ namespace Win.Client.Common.Utilities
             bool bExist = controller.Status == ServiceControllerStatus.Running;
             if (bExist)
             {
-                serviceController = controller;              
-                return serviceController;
+                return controller;
             }
             //不存在服务返回 null
             return null;

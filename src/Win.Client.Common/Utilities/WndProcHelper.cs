@@ -43,8 +43,7 @@ namespace Win.Client.Common.Utilities
         {
             IAsyncResult resUSB = getUSBList.BeginInvoke(null, getUSBList);
 
-            IList<PnpPortalPorxyUsb> getUSBLists = getUSBList.EndInvoke(resUSB);
-            return getUSBLists;
+            return getUSBList.EndInvoke(resUSB);
         }
 
         /// <summary>
@@ -54,8 +53,7 @@ namespace Win.Client.Common.Utilities
         {
             //保存所有USB设备
             DataHelper.SaveAllUSB();
-            IList<PnpPortalPorxyUsb> getUSBLists = DataHelper.GetAllUSB();
-            return getUSBLists;
+            return DataHelper.GetAllUSB();
         }
     }
 }
