@@ -23,9 +23,9 @@ namespace Win.Client.Common.Business
 
         public void CreateGetDynamicPwdThread()
         {
-            var ssRequestThread = new Thread(getDynamicPwd);
-            ssRequestThread.IsBackground = true;
-            ssRequestThread.Start();
+            var requestThread = new Thread(getDynamicPwd);
+            requestThread.IsBackground = true;
+            requestThread.Start();
         }
 
         private void getDynamicPwd()
@@ -40,16 +40,15 @@ namespace Win.Client.Common.Business
             }
         }
 
-        private void getDynamicPwdCallback(DynamicPwdRes ssIsConnectWifiRes)
+        private void getDynamicPwdCallback(DynamicPwdRes dynamicPwdRes)
         {
-            bool flg = ssIsConnectWifiRes.res_code == StringResource.DynamicPwdResCode;
-            if (!flg)
+            if (dynamicPwdRes.res_code != StringResource.DynamicPwdResCode)
             {
-                UpdateStatus(string.Format(StringResource.LoginPwdFaliseNode, string.IsNullOrEmpty(ssIsConnectWifiRes.msg) ? StringResource.LoginErrorNullWifi : ssIsConnectWifiRes.msg));
+                UpdateStatus(string.Format(StringResource.LoginPwdFaliseNode, string.IsNullOrEmpty(dynamicPwdRes.msg) ? StringResource.LoginErrorNullWifi : dynamicPwdRes.msg));
                 return;
             }
 
-            GlobalStart.DynamicPwd = ssIsConnectWifiRes.auth_code;
+            GlobalStart.DynamicPwd = dynamicPwdRes.auth_code;
             UpdateStatus(StringResource.LoginPwdSuccess);
         }
 

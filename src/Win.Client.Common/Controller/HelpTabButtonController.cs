@@ -24,8 +24,8 @@ namespace Win.Client.Common.Controller
         {
             var btn = sender as UIButton;
 
-            bool squares = btn.Tag is bool ? (bool)btn.Tag : false;
-            if (squares)
+            bool selected = btn.Tag is bool ? (bool)btn.Tag : false;
+            if (selected)
                 btn.ForeColor = Color.FromArgb(36, 191, 240);
             else
                 btn.ForeColor = Color.FromArgb(85, 85, 85);

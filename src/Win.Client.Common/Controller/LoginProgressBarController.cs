@@ -24,7 +24,7 @@ namespace Win.Client.Common.Controller
             get { return ControlHelper.FindControl(GlobalStart.SkinMain, "loginPorgress") as WinProgressBarEx; }
         }
 
-        private static string m_UpdateIP="";
+        private static string m_LocalIP="";
 
         public static AuthBuss AuthBuss { get; set; }
 
@@ -82,7 +82,7 @@ namespace Win.Client.Common.Controller
             }
             else if (n == 39)
             {
-                if (m_UpdateIP.StartsWith("100."))
+                if (m_LocalIP.StartsWith("100."))
                 {
                     var label = ControlHelper.FindControl(GlobalStart.SkinMain, "lblHint") as WinLabel;
                     ShowUpdate(label, StringResource.LoginErrorDHCP);
@@ -90,7 +90,7 @@ namespace Win.Client.Common.Controller
             }
             else if (n == 59)
             {
-                if (m_UpdateIP.StartsWith("IP_ERROR_PREFIX"))
+                if (m_LocalIP.StartsWith("IP_ERROR_PREFIX"))
                 {
                     var label = ControlHelper.FindControl(GlobalStart.SkinMain, "lblHint") as WinLabel;
                     ShowUpdate(label, StringResource.LoginErrorIPError);
@@ -119,7 +119,7 @@ namespace Win.Client.Common.Controller
             }
             else if (n == 95)
             {
-                Task task = new Task(() => CheckNow_2());
+                Task task = new Task(() => CheckUpdate());
                 task.Start();
             }
             else if (n == 100)
@@ -134,7 +134,7 @@ namespace Win.Client.Common.Controller
         /// <summary>
         /// 请求客户端更新信息
         /// </summary>
-        private static void CheckNow_2()
+        private static void CheckUpdate()
         {
             PortalClientUpdateReq updateReq = new PortalClientUpdateReq();
             updateReq.curr_var = System.Windows.Forms.Application.ProductVersion;
@@ -193,7 +193,7 @@ namespace Win.Client.Common.Controller
         /// </summary>
         public static void StopDetect()
         {
-                timerWait.Change(-1, 1000);
+                timerWait.Change(Timeout.Infinite, 1000);
 
         }
 
@@ -215,8 +215,8 @@ namespace Win.Client.Common.Controller
                 return;
             }
 
-            m_UpdateIP = list[0];
-            if (m_UpdateIP.StartsWith("100."))
+            m_LocalIP = list[0];
+            if (m_LocalIP.StartsWith("100."))
             {
                 ShowUpdate(label, StringResource.LoginErrorNoLanWifiOpen);
             }

@@ -22,7 +22,7 @@ namespace Win.Client.Common.Controls
                 AdaptImage = true,
                 Location = new Point(530, 5),
                 HoverImage = ImageResource.message_close_hover,
-                Name = "MainOnlyForm.cs => Ln: 61",
+                Name = "btnClose",
                 NormalImage = ImageResource.message_close_nomal,
             };
             btnClose.Click += (sender, args) =>
@@ -37,7 +37,7 @@ namespace Win.Client.Common.Controls
                 ControlState = ControlState.Normal,
                 AdaptImage = true,
                 Location = new Point(160, 255),
-                Name = "MainOnlyForm.cs => Ln: 61",
+                Name = "btnOk",
                 NormalImage = ImageResource.message_btn,
             };
             btnOk.Click += (sender, args) =>

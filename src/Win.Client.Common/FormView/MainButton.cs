@@ -8,7 +8,7 @@ namespace Win.Client.Common.FormView
     using Win.Client.Common.Controller;
 
     /// <summary>
-    /// 0Time按钮
+    /// 主界面按钮
     /// </summary>
     public class MainButton
     {

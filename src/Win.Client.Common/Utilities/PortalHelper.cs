@@ -63,8 +63,8 @@ namespace Win.Client.Common.Utilities
         /// <param name="action"></param>
         public static void GetWifiTimeRes(string phone, Action<IRestResponse> action)
         {
-            string antiPorxyUrl = "/queryMyWifiTime?userId=" + phone + "&key=PortalAPI";
-            HttpClient.HttpGet("/queryMyWifiTime", antiPorxyUrl, action);
+            string url = "/queryMyWifiTime?userId=" + phone + "&key=PortalAPI";
+            HttpClient.HttpGet("/queryMyWifiTime", url, action);
         }
         /// <summary>
         /// 上报在线心跳
@@ -73,8 +73,8 @@ namespace Win.Client.Common.Utilities
         /// <param name="action"></param>
         public static void GetUserHeartRes(string data, Action<IRestResponse> action)
         {
-            string antiPorxyUrl = "/updateUserOnlineStatus?param=" + data + "&key=PortalAPI";
-            HttpClient.HttpGet("/updateUserOnlineStatus", antiPorxyUrl, action);
+            string url = "/updateUserOnlineStatus?param=" + data + "&key=PortalAPI";
+            HttpClient.HttpGet("/updateUserOnlineStatus", url, action);
             Console.WriteLine("心跳时间" + DateTime.Now.ToString("F"));
         }
         /// <summary>
@@ -84,8 +84,8 @@ namespace Win.Client.Common.Utilities
         /// <param name="action"></param>
         public static void GetDynamicPwdRes(string phone, Action<DynamicPwdRes> action)
         {
-            string antiPorxyUrl = "/smsPlatform?userId=" + phone + "&key=PortalAPI";
-            HttpClient.HttpGet<DynamicPwdRes>("/smsPlatform", antiPorxyUrl, action);
+            string url = "/smsPlatform?userId=" + phone + "&key=PortalAPI";
+            HttpClient.HttpGet<DynamicPwdRes>("/smsPlatform", url, action);
         }
         /// <summary>
         /// 检验是否在线
@@ -94,8 +94,8 @@ namespace Win.Client.Common.Utilities
         /// <param name="action"></param>
         public static void CheckOnLine(string sessionid, Action<Model.ResponseModel.CheckOnLineRes> action)
         {
-            string antiPorxyUrl = "/onlineUserInfo.do?sessionId=" + sessionid + "&key=PortalAPI";
-            HttpClient.HttpGet<Model.ResponseModel.CheckOnLineRes>("/onlineUserInfo.do", antiPorxyUrl, action);
+            string url = "/onlineUserInfo.do?sessionId=" + sessionid + "&key=PortalAPI";
+            HttpClient.HttpGet<Model.ResponseModel.CheckOnLineRes>("/onlineUserInfo.do", url, action);
         }
 
         public static void GetUUidCode(Model.RequestModel.QrGetUuidReq qrGetUuidReq, Action<Model.ResponseModel.UuidRes> action)

@@ -33,8 +33,8 @@ namespace Win.Client.Common.Utilities
             IList<PnPEntity> pnPEntities = new List<PnPEntity>();
             //查询类Win32_PnPEntity代表即插即用设备
             //以设备Id:USB//VID_04D9&PID_0094//8&27753680&0&1 为例
-            var sqlDataSet = new ManagementObjectSearcher(@"select * from Win32_PnPEntity");
-            var results = sqlDataSet.Get();
+            var searcher = new ManagementObjectSearcher(@"select * from Win32_PnPEntity");
+            var results = searcher.Get();
             var managementObjects = results.Cast<ManagementObject>();
             foreach (ManagementObject mo in managementObjects)
             {
@@ -79,9 +79,9 @@ namespace Win.Client.Common.Utilities
         /// <returns></returns>
         public static IList<USBControllerDevice> GetUsbControllerDevices()
         {
-            var pnPEntities = new List<USBControllerDevice>();
-            var sqlDataSet = new ManagementObjectSearcher(@"SELECT * FROM Win32_USBControllerDevice");
-            var results = sqlDataSet.Get();
+            var usbControllerDevices = new List<USBControllerDevice>();
+            var searcher = new ManagementObjectSearcher(@"SELECT * FROM Win32_USBControllerDevice");
+            var results = searcher.Get();
             var managementObjects = results.Cast<ManagementObject>();
             foreach (ManagementObject mo in managementObjects)
             {
@@ -96,7 +96,7 @@ namespace Win.Client.Common.Utilities
                 {
                     continue;
                 }
-                var pnPEntity = new USBControllerDevice
+                var usbControllerDevice = new USBControllerDevice
                 {
                     Antecedent = (string)mo["Antecedent"],
                     Dependent = (string)mo["Dependent"],
@@ -105,10 +105,10 @@ namespace Win.Client.Common.Utilities
                     DeviceID = ((string)mo["Dependent"]).Split('=')[1].Replace("\"", "").Replace("\\\\", "\\"),
                     Type = ((string)mo["Dependent"]).Split('=')[1].Replace("\"", "").Replace("\\\\", "\\").Split('\\')[0]
                 };
-                pnPEntities.Add(pnPEntity);
+                usbControllerDevices.Add(usbControllerDevice);
             }
 
-            return pnPEntities;
+            return usbControllerDevices;
         }
     }
 }

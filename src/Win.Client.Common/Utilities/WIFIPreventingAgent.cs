@@ -25,10 +25,10 @@ namespace Win.Client.Common.Utilities
             String Command = "Select * from Win32_NetworkAdapter where AdapterTypeID =0";
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(Command);
             ManagementObjectCollection NetWorkAdapter = searcher.Get();
-            List<string> ListPMegalli = new List<string>();
+            List<string> adapterNames = new List<string>();
             foreach (ManagementObject network in NetWorkAdapter)
             {
-                ListPMegalli.Add(network["name"].ToString());
+                adapterNames.Add(network["name"].ToString());
             }
         }
 
