@@ -19,9 +19,9 @@ namespace Win.Client.Common
     public class GlobalStart
     {
         private static USBBuss usbBuss;
-        private static AntiPorxyBuss antiP;
-        private static NatBuss nats;
-        private static WifiBuss wif;
+        private static AntiPorxyBuss antiPorxyBuss;
+        private static NatBuss natBuss;
+        private static WifiBuss wifiBuss;
 
         public static string QUIT_TYPE;
 
@@ -50,33 +50,33 @@ namespace Win.Client.Common
         {
             get
             {
-                if (antiP == null)
+                if (antiPorxyBuss == null)
                 {
-                    antiP = new AntiPorxyBuss(UserName);
+                    antiPorxyBuss = new AntiPorxyBuss(UserName);
                 }
-                return GlobalStart.antiP;
+                return GlobalStart.antiPorxyBuss;
             }
         }
         public static NatBuss NatBuss
         {
             get
             {
-                if (nats == null)
+                if (natBuss == null)
                 {
-                    nats = new NatBuss();
+                    natBuss = new NatBuss();
                 }
-                return GlobalStart.nats;
+                return GlobalStart.natBuss;
             }
         }
         public static WifiBuss WifiBuss
         {
             get
             {
-                if (wif == null)
+                if (wifiBuss == null)
                 {
-                    wif = new WifiBuss();
+                    wifiBuss = new WifiBuss();
                 }
-                return GlobalStart.wif;
+                return GlobalStart.wifiBuss;
             }
         }
 

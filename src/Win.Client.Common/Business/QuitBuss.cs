@@ -69,9 +69,5 @@ namespace Win.Client.Common.Business
 				Process.GetCurrentProcess().Kill();
 			}
 		}
-
-		public QuitBuss()
-		{
-		}
 	}
 }

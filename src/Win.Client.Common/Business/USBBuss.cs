@@ -57,21 +57,21 @@ namespace Win.Client.Common.Business
 
             PortalAntiPorxyRes antiPorxy;
 
-            foreach (var iitem in list)
+            foreach (var item in list)
             {
                 if (GlobalStart.IsOnLine == false)
                     continue;
-                if (iitem.IsSave == true)
+                if (item.IsSave == true)
                     continue;
                 PortalUserPorxyReq req = new PortalUserPorxyReq();
                 req.user_account = GlobalStart.UserName;
-                req.device_name = iitem.PnPEntity.Name;
-                req.device_type = iitem.PnPEntity.PNPType;
-                req.device_desc = iitem.PnPEntity.Description;
-                req.creator = iitem.PnPEntity.Manufacturer;
+                req.device_name = item.PnPEntity.Name;
+                req.device_type = item.PnPEntity.PNPType;
+                req.device_desc = item.PnPEntity.Description;
+                req.creator = item.PnPEntity.Manufacturer;
                 req.op_type = "4098";
                 PortalHelper.GetUserPorxy(req);
-                DataHelper.SaveAllUSB(iitem);                
+                DataHelper.SaveAllUSB(item);                
             }
 
             antiPorxy = DataHelper.GetPortalAntiPorxy();

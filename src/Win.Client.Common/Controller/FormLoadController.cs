@@ -32,9 +32,5 @@ namespace Win.Client.Common.Controller
              
             GlobalStart.RunThread(quitBuss.StartOFFLine);
         }
-
-        public FormLoadController()
-        {
-        }
     }
 }

@@ -13,7 +13,7 @@ namespace Win.Client.Common.Utilities
         /// <summary>
         /// 存储客户端的一些数据
         /// </summary>
-        static readonly BinaryFormatter b = new BinaryFormatter();
+        static readonly BinaryFormatter formatter = new BinaryFormatter();
 
 
 
@@ -30,7 +30,7 @@ namespace Win.Client.Common.Utilities
             fs = new FileStream("./Config", FileMode.OpenOrCreate);
             if (fs.Length > 0)
             {
-                user = b.Deserialize(fs) as Win.Client.Model.User;
+                user = formatter.Deserialize(fs) as Win.Client.Model.User;
             }
             fs.Close();
             return user;
@@ -44,7 +44,7 @@ namespace Win.Client.Common.Utilities
         {
             fs = new FileStream("./Config", FileMode.OpenOrCreate);
             fs.SetLength(0);
-            b.Serialize(fs, user);
+            formatter.Serialize(fs, user);
             fs.Close();
         }
         #endregion
@@ -61,7 +61,7 @@ namespace Win.Client.Common.Utilities
                 fs = new FileStream("./PolealAntiPorxy.bat", FileMode.OpenOrCreate);
                 if (fs.Length > 0)
                 {
-                    porxyRes = b.Deserialize(fs) as Win.Client.Model.PortalAntiPorxyRes;
+                    porxyRes = formatter.Deserialize(fs) as Win.Client.Model.PortalAntiPorxyRes;
                 }
                 fs.Close();
                 return porxyRes;
@@ -77,7 +77,7 @@ namespace Win.Client.Common.Utilities
         {
             fs = new FileStream("./PolealAntiPorxy.bat", FileMode.OpenOrCreate);
             fs.SetLength(0);
-            b.Serialize(fs, portalAntiPorxyRes);
+            formatter.Serialize(fs, portalAntiPorxyRes);
             fs.Close();
         }
 
@@ -122,7 +122,7 @@ namespace Win.Client.Common.Utilities
             }
             fs = new FileStream("./Usb", FileMode.OpenOrCreate);
             fs.SetLength(0);
-            b.Serialize(fs, list);
+            formatter.Serialize(fs, list);
             fs.Close();
         }
         /// <summary>
@@ -133,7 +133,7 @@ namespace Win.Client.Common.Utilities
         {
             fs = new FileStream("./Usb", FileMode.OpenOrCreate);
             fs.SetLength(0);
-            b.Serialize(fs, list);
+            formatter.Serialize(fs, list);
             fs.Close();
         }
 
@@ -150,7 +150,7 @@ namespace Win.Client.Common.Utilities
             }
             fs = new FileStream("./Usb", FileMode.OpenOrCreate);
             fs.SetLength(0);
-            b.Serialize(fs, allUsb);
+            formatter.Serialize(fs, allUsb);
             fs.Close();
         }
 
@@ -165,7 +165,7 @@ namespace Win.Client.Common.Utilities
             if (fs.Length > 0)
             {
 
-                list = b.Deserialize(fs) as List<PnpPortalPorxyUsb>;
+                list = formatter.Deserialize(fs) as List<PnpPortalPorxyUsb>;
             }
             fs.Close();
             return list;

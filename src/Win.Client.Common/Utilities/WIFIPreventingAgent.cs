@@ -157,17 +157,16 @@ namespace Win.Client.Common.Utilities
         /// <returns>服务处理状态</returns>
         public static WiFiControllerStatus DisconnectVirtualNetWork()
         {
-            ServiceController[] ControllOnName = null;
+            ServiceController[] services = ServiceController.GetServices();
             ServiceController controller = new ServiceController();
 
-            ControllOnName = ServiceController.GetServices();
             //xp,win7上使用 service HostedNetworkSvc,win8.1上service Netman, Microsoft Hosted Network Virtual Adapter   
             //win10上使用  Netman.            
-            for (int i = 0; i < ControllOnName.Length; i++)
+            for (int i = 0; i < services.Length; i++)
             {
-                if (ControllOnName[i].ServiceName.Equals("Netman"))
+                if (services[i].ServiceName.Equals("Netman"))
                 {
-                    controller = ControllOnName[i];
+                    controller = services[i];
                 }
             }
             bool bExist = controller.Status == ServiceControllerStatus.Running;
@@ -236,18 +235,17 @@ namespace Win.Client.Common.Utilities
         public static ServiceController NATDetectionAgent()
         {
 
-            ServiceController[] ControllOnName = null;
+            ServiceController[] services = ServiceController.GetServices();
             ServiceController controller = new ServiceController();
              
-            ControllOnName = ServiceController.GetServices();
             //xp,win7上使用 service HostedNetworkSvc,win8.1上service Netman, Microsoft Hosted Network Virtual Adapter   
             //win10上使用  Netman.
            
-            for (int i = 0; i < ControllOnName.Length; i++)
+            for (int i = 0; i < services.Length; i++)
             {
-                if (ControllOnName[i].ServiceName.Equals("Netman"))
+                if (services[i].ServiceName.Equals("Netman"))
                 {
-                    controller = ControllOnName[i];
+                    controller = services[i];
                 }
             }
 
@@ -266,17 +264,16 @@ namespace Win.Client.Common.Utilities
         /// <returns>服务处理状态</returns>
         public static WiFiControllerStatus NATStop()
         {
-            ServiceController[] ControllOnName = null;
+            ServiceController[] services = ServiceController.GetServices();
             ServiceController controller = new ServiceController();
 
-            ControllOnName = ServiceController.GetServices();
             //xp,win7上使用 service HostedNetworkSvc,win8.1上service Netman, Microsoft Hosted Network Virtual Adapter   
             //win10上使用  Netman.
-            for (int i = 0; i < ControllOnName.Length; i++)
+            for (int i = 0; i < services.Length; i++)
             {
-                if (ControllOnName[i].ServiceName.Equals("Netman"))
+                if (services[i].ServiceName.Equals("Netman"))
                 {
-                    controller = ControllOnName[i];
+                    controller = services[i];
                 }
             }
             bool bExist = controller.Status == ServiceControllerStatus.Running;
