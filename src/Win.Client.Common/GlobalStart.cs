@@ -275,10 +275,9 @@ namespace Win.Client.Common
 
                 SynchronizationContext.Post(state =>
                 {
-                    Action[] actions1 = actions;
-                    for (int i = 0; i < actions1.Length; i++)
+                    for (int i = 0; i < actions.Length; i++)
                     {
-                        Action act = actions1[i];
+                        Action act = actions[i];
                         act();
                     }
                 }, null);
@@ -372,7 +371,6 @@ namespace Win.Client.Common
             Control loginMainPanel = ControlHelper.FindControl(SkinMain, "loginMainPanel");
             Control qrMessLable = ControlHelper.FindControl(SkinMain, "qrMessLable");
 
-            SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "qrStatusImage"));
             SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "qrStatusImage"));
             SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "btnlogin"));
             SkinMain.Controls.Remove(ControlHelper.FindControl(SkinMain, "checkUser"));

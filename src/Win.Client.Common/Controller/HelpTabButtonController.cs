@@ -40,9 +40,9 @@ namespace Win.Client.Common.Controller
             // 取得当前面板 
             //取得该面板的所有组件集合.
             //对比集合中的哪个按钮是当前按的按钮,将其他按钮恢复为普通状态
-            var pa = btn.Parent as UIBaseControl;
+            var panel = btn.Parent as UIBaseControl;
 
-            foreach (UIButton b in pa.Controls)
+            foreach (UIButton b in panel.Controls)
             {
                 if (!b.Equals(btn))
                 {
@@ -52,7 +52,7 @@ namespace Win.Client.Common.Controller
             }
             btn.NormalImage = ImageResource.tab_hover;
             btn.Tag = true;
-            pa.Invalidate();
+            panel.Invalidate();
 
             // 加载帮助内容
             helpBuss.GethelpMsg(btn.Name);

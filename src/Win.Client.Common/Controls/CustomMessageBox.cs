@@ -33,27 +33,27 @@ namespace Win.Client.Common.Controls
         {
         }
 
-        private static DialogResult DoShowDialog(Form owner, MessageBoxTimer e)
+        private static DialogResult DoShowDialog(Form owner, MessageBoxTimer box)
         {
             DialogResult ret=DialogResult.OK;
             if (owner != null && owner.InvokeRequired)
             {
-                var fun = new Func<IWin32Window, DialogResult>(e.ShowDialog);
+                var fun = new Func<IWin32Window, DialogResult>(box.ShowDialog);
                 ret=(DialogResult)owner.Invoke(fun,new object[]{owner});
             }
             else
             {
-                ret=e.ShowDialog(owner);
+                ret=box.ShowDialog(owner);
             }
             return ret;
         }
 
         public static DialogResult Show(Form owner, string msg, string caption, MsgBoxButtons btns, MsgBoxIcons icon)
         {
-           using (MessageBoxTimer e = new MessageBoxTimer())
+           using (MessageBoxTimer box = new MessageBoxTimer())
            {
                 MessageBoxTimer.PlayQuestionSound();
-                return DoShowDialog(owner, e);
+                return DoShowDialog(owner, box);
             }
         }
 
@@ -102,12 +102,12 @@ namespace Win.Client.Common.Controls
             return Show((Form)null, msg, Properties.Resources.CAP, icon);
         }
 
-        public static DialogResult Show(Form owner, string fmt, int i)
+        public static DialogResult Show(Form owner, string fmt, int seconds)
         {
-           using (MessageBoxTimer e = new MessageBoxTimer(i))
+           using (MessageBoxTimer box = new MessageBoxTimer(seconds))
            {
                 MessageBoxTimer.PlayQuestionSound();
-                return DoShowDialog(owner, e);
+                return DoShowDialog(owner, box);
             }
         }
 

@@ -33,7 +33,7 @@ namespace Win.Client.Common.Controls
         {
             InitializeComponent();
             this.Interval = Timeout;
-            workAction();
+            UpdateCountdown();
             _tmr.Interval = 400;
             _tmr.Elapsed += new System.Timers.ElapsedEventHandler(_tmr_Elapsed);
             _stime = DateTime.Now;
@@ -61,11 +61,11 @@ namespace Win.Client.Common.Controls
         #region Timer_Click
         void _tmr_Elapsed(object sender, EventArgs e)
         {
-            InvokeAction(new SetMessDelegate(workAction));
+            InvokeAction(new SetMessDelegate(UpdateCountdown));
         }
         #endregion
 
-        private void workAction()
+        private void UpdateCountdown()
         {
             TimeSpan IntervalTime = DateTime.Now - _stime;
             var second = (int)IntervalTime.TotalSeconds;
