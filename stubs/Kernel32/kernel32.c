@@ -9,7 +9,7 @@ intptr_t GetCurrentProcess(void)
 }
 
 /* 最小/最大均为 -1 时把空闲堆内存还给系统; 总是返回 TRUE. */
-int SetProcessWorkingSetSize(intptr_t process, int minimumSize, int maximumSize)
+int SetProcessWorkingSetSize(intptr_t process, intptr_t minimumSize, intptr_t maximumSize)
 {
     if (minimumSize == -1 && maximumSize == -1)
     {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -65,6 +66,67 @@ namespace Win.Client.Tests
         }
 
         [Fact]
+        public void HeartbeatRestartedWhileWaitingToReconnectConnectsOnce()
+        {
+            Harness.InDomain(HeartbeatRestart);
+        }
+
+        static void HeartbeatRestart()
+        {
+            var server = new TcpListener(IPAddress.Loopback, 5555);
+            var heartbeat = new TCPHeartbeat("{}");
+            try
+            {
+                heartbeat.StartConnection();
+                Thread.Sleep(1000); // refused: waiting 5 s to reconnect
+                heartbeat.StopConnection();
+                heartbeat.StartConnection();
+                Thread.Sleep(1000);
+                server.Start();
+                var connections = new List<TcpClient>();
+                for (DateTime end = DateTime.Now.AddSeconds(8); DateTime.Now < end; Thread.Sleep(100))
+                {
+                    if (server.Pending()) connections.Add(server.AcceptTcpClient());
+                }
+                Assert.Single(connections);
+                connections.ForEach(c => c.Close());
+            }
+            finally
+            {
+                heartbeat.StopConnection();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ReceivedTextKeepsCharactersSplitAcrossReads()
+        {
+            var server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            var received = new StringBuilder();
+            var client = new Win.Framework.Socket.AsyncTcpClient { ServerIp = "127.0.0.1", ServerPort = ((IPEndPoint)server.LocalEndpoint).Port, Encoding = Encoding.UTF8, ReConnectionTime = 5000 };
+            client.OnRecevice += text => { lock (received) received.Append(text); };
+            try
+            {
+                client.StartConnection();
+                using (TcpClient connection = server.AcceptTcpClient())
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes("张三");
+                    connection.GetStream().Write(bytes, 0, 2);
+                    Thread.Sleep(500);
+                    connection.GetStream().Write(bytes, 2, bytes.Length - 2);
+                    Thread.Sleep(500);
+                }
+                lock (received) Assert.Equal("张三", received.ToString());
+            }
+            finally
+            {
+                client.StopConnection();
+                server.Stop();
+            }
+        }
+
+        [Fact]
         public void RawQueriesAnswerForTheUserAndTheSession()
         {
             using (var h = new Harness())
@@ -79,6 +141,29 @@ namespace Win.Client.Tests
 
                 heart = Answer<IRestResponse>(cb => PortalHelper.GetUserHeartRes("no-such-session", cb));
                 Assert.Equal("会话不存在或已下线", (string)JObject.Parse(heart.Content)["msg"]);
+            }
+        }
+
+        [Fact]
+        public void UnreadableStoredFilesAreReleasedAndAnEmptyDeviceStoreIsLeftAlone()
+        {
+            using (new Harness())
+            {
+                foreach (var name in new[] { "Config", "Usb", "PolealAntiPorxy.bat" })
+                    File.WriteAllText(name, "not a serialized object");
+                Assert.ThrowsAny<Exception>(() => DataHelper.GetUser());
+                Assert.ThrowsAny<Exception>(() => DataHelper.GetAllUSB());
+                Assert.Null(DataHelper.GetPortalAntiPorxy());
+                DataHelper.SaveUser(new User { Name = "zhangsan" });
+                DataHelper.SaveAllUSB(new List<PnpPortalPorxyUsb>());
+                DataHelper.SavePortalAntiPorxy(new PortalAntiPorxyRes { dur_time = "7" });
+                Assert.Equal("zhangsan", DataHelper.GetUser().Name);
+                Assert.Empty(DataHelper.GetAllUSB());
+                Assert.Equal("7", DataHelper.GetPortalAntiPorxy().dur_time);
+
+                File.WriteAllText("Usb", "");
+                DataHelper.SaveAllUSB(new PnpPortalPorxyUsb { PnPEntity = new PnPEntity { DeviceID = "USB\\VID_0BDA&PID_8179" } });
+                Assert.Null(DataHelper.GetAllUSB());
             }
         }
 

@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Win.Client.Common;
+using Win.Client.Common.Controls;
 using Win.Client.Common.Utilities;
+using Win.Client.Resources;
 using Xunit;
 
 namespace Win.Client.Tests
@@ -72,6 +74,8 @@ namespace Win.Client.Tests
                     h.WaitForRequest("/updateUserProxy", "802.11n WLAN Adapter");
                     Assert.Equal("4098", h.Requests("/updateUserProxy")[0].Parameters["op_type"]);
                     Harness.WaitFor(() => Harness.DialogShown, "countdown dialog");
+                    // the countdown as the dialog opens, before its timer first ticks
+                    Assert.Equal(string.Format(Resource.timetick, 2), Harness.Ui(() => { using (var box = new MessageBoxTimer(2)) return box.Controls["lbltext"].Text; }));
                     h.WaitForRequest("/cancelAuth", "quit_type=4098");
                     Harness.WaitFor(() => !GlobalStart.IsOnLine && h.Find("nameTextBox") != null, "login screen");
                 }

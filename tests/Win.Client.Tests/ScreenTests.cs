@@ -58,8 +58,10 @@ namespace Win.Client.Tests
                 Harness.Ui(() => GlobalStart.SkinMain.FindControl("nameTextBox").Text = "13700137000");
                 h.Click("btnmis");
                 Harness.WaitFor(() => h.Hint == string.Format(StringResource.LoginPwdFaliseNode, "手机号未注册"), "refusal");
+                var mis = h.Find("btnmis");
                 h.Click("misCheckPassword");
                 Assert.Null(h.Find("btnmis"));
+                Assert.True(mis.IsDisposed);
             }
         }
 
@@ -143,6 +145,12 @@ namespace Win.Client.Tests
             }
         }
 
+        static string[] SelectedTabs()
+        {
+            var tabs = Harness.Ui(() => ((WinPanel)GlobalStart.SkinMain.FindControl("tabPanel")).DuiControlCollection.OfType<UIButton>().ToArray());
+            return tabs.Where(b => true.Equals(b.Tag)).Select(b => b.Text).ToArray();
+        }
+
         [Fact]
         public void MainTabClickSelectsThatTab()
         {
@@ -156,8 +164,7 @@ namespace Win.Client.Tests
                 h.Login("zhangsan", "123456");
                 h.WaitOnline();
                 h.ClickTab("tabPanel", "帮助中心");
-                var tabs = Harness.Ui(() => ((WinPanel)GlobalStart.SkinMain.FindControl("tabPanel")).DuiControlCollection.OfType<UIButton>().ToArray());
-                Assert.Equal(new[] { "帮助中心" }, tabs.Where(b => true.Equals(b.Tag)).Select(b => b.Text));
+                Assert.Equal(new[] { "帮助中心" }, SelectedTabs());
             }
         }
 
@@ -193,8 +200,11 @@ namespace Win.Client.Tests
                     Assert.Null(h.Find(name));
                 h.ClickTab("tabPanel", StringResource.HelpPcWifi);
                 Harness.WaitFor(() => Pixels(((PictureBox)h.Find("mainPanel").Controls[0]).Image) == Pixels(HelpResource.PC机连接无线网络方法x), "wireless picture");
+                var wireless = Harness.Ui(() => h.Find("mainPanel").Controls[0]);
                 h.ClickTab("tabPanel", StringResource.HelpMao);
                 Harness.WaitFor(() => Pixels(((PictureBox)h.Find("mainPanel").Controls[0]).Image) == Pixels(HelpResource.光猫连接方法), "modem picture");
+                Assert.True(wireless.IsDisposed);
+                Assert.Equal(new[] { StringResource.HelpMao }, SelectedTabs());
             }
         }
     }

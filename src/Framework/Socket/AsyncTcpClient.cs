@@ -35,6 +35,8 @@ namespace Win.Framework.Socket
 
         private bool running;
 
+        private Thread thread;
+
         public string ServerIp { get; set; }
 
         public int ServerPort { get; set; }
@@ -52,7 +54,7 @@ namespace Win.Framework.Socket
         public void StartConnection()
         {
             running = true;
-            Thread thread = new Thread(Run);
+            thread = new Thread(Run);
             thread.IsBackground = true;
             thread.Start();
         }
@@ -84,36 +86,39 @@ namespace Win.Framework.Socket
 
         private void Run()
         {
-            while (running)
+            while (IsRunning)
             {
+                TcpClient current = new TcpClient();
                 try
                 {
-                    client = new TcpClient();
-                    client.Connect(ServerIp, ServerPort);
+                    client = current;
+                    current.Connect(ServerIp, ServerPort);
                     if (OnStateInfo != null)
                     {
                         OnStateInfo("已连接", SocketState.Connection);
                     }
-                    NetworkStream stream = client.GetStream();
+                    NetworkStream stream = current.GetStream();
+                    Decoder decoder = Encoding.GetDecoder();
                     byte[] buffer = new byte[4096];
+                    char[] chars = new char[Encoding.GetMaxCharCount(buffer.Length)];
                     int count;
                     while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
                     {
                         if (OnRecevice != null)
                         {
-                            OnRecevice(Encoding.GetString(buffer, 0, count));
+                            OnRecevice(new string(chars, 0, decoder.GetChars(buffer, 0, count, chars, 0)));
                         }
                     }
                 }
                 catch (Exception e)
                 {
-                    if (running)
+                    if (IsRunning)
                     {
                         RaiseError(e.Message);
                     }
                 }
-                Close();
-                if (running)
+                current.Close();
+                if (IsRunning)
                 {
                     if (OnStateInfo != null)
                     {
@@ -122,6 +127,14 @@ namespace Win.Framework.Socket
                     Thread.Sleep(ReConnectionTime);
                 }
             }
+        }
+
+        /// <summary>
+        /// 未停止，且本线程仍是最近一次开始的连接线程
+        /// </summary>
+        private bool IsRunning
+        {
+            get { return running && thread == Thread.CurrentThread; }
         }
 
         private void Close()

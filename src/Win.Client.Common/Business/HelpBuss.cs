@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Win.Client.Common.Utilities;
 using Win.Client.Resources;
@@ -47,6 +48,11 @@ namespace Win.Client.Common.Business
             WinPanel panelhelp = ControlHelper.FindControl(GlobalStart.SkinMain, "mainPanel") as WinPanel;
             if (panelhelp != null)
             {
+                foreach (PictureBox old in panelhelp.Controls.OfType<PictureBox>().ToArray())
+                {
+                    old.Image.Dispose();
+                    old.Dispose();
+                }
                 panelhelp.Controls.Clear();
                 panelhelp.Controls.Add(pictureBox);
                 panelhelp.Refresh();

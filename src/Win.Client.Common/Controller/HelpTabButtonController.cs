@@ -48,6 +48,7 @@ namespace Win.Client.Common.Controller
                 {
                     b.NormalImage = ImageResource.tab_nomal;
                     b.ForeColor = Color.FromArgb(85, 85, 85);
+                    b.Tag = false;
                 }
             }
             btn.NormalImage = ImageResource.tab_hover;

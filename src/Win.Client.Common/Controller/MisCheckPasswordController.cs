@@ -45,6 +45,7 @@ namespace Win.Client.Common.Controller
                 if (ctrol != null)
                 {
                     btn.Parent.Controls.Remove(ctrol);
+                    ctrol.Dispose();
                 }
                 return;
             }

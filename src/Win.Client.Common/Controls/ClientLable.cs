@@ -37,5 +37,17 @@ namespace Win.Client.Common.Controls
         {
             timerTime.Stop();
         }
+
+        /// <summary>
+        /// 释放计时定时器
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                timerTime.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }

@@ -33,10 +33,10 @@ namespace Win.Client.Common.Controls
         {
             InitializeComponent();
             this.Interval = Timeout;
+            _stime = DateTime.Now;
             UpdateCountdown();
             _tmr.Interval = 400;
             _tmr.Elapsed += new System.Timers.ElapsedEventHandler(_tmr_Elapsed);
-            _stime = DateTime.Now;
             _tmr.Start();
         }
         public MessageBoxTimer()

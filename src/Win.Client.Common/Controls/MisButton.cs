@@ -57,5 +57,16 @@ namespace Win.Client.Common.Controls
             }
         }
 
+        /// <summary>
+        /// 释放倒计时定时器
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _timer.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }

@@ -27,12 +27,13 @@ namespace Win.Client.Common.Utilities
         public static Win.Client.Model.User GetUser()
         {
             Win.Client.Model.User user = null;
-            fs = new FileStream("./Config", FileMode.OpenOrCreate);
-            if (fs.Length > 0)
+            using (fs = new FileStream("./Config", FileMode.OpenOrCreate))
             {
-                user = formatter.Deserialize(fs) as Win.Client.Model.User;
+                if (fs.Length > 0)
+                {
+                    user = formatter.Deserialize(fs) as Win.Client.Model.User;
+                }
             }
-            fs.Close();
             return user;
         }
 
@@ -58,12 +59,13 @@ namespace Win.Client.Common.Utilities
             try
             {
                 Win.Client.Model.PortalAntiPorxyRes porxyRes = null;
-                fs = new FileStream("./PolealAntiPorxy.bat", FileMode.OpenOrCreate);
-                if (fs.Length > 0)
+                using (fs = new FileStream("./PolealAntiPorxy.bat", FileMode.OpenOrCreate))
                 {
-                    porxyRes = formatter.Deserialize(fs) as Win.Client.Model.PortalAntiPorxyRes;
+                    if (fs.Length > 0)
+                    {
+                        porxyRes = formatter.Deserialize(fs) as Win.Client.Model.PortalAntiPorxyRes;
+                    }
                 }
-                fs.Close();
                 return porxyRes;
             }
             catch (Exception) { return null; }
@@ -144,6 +146,7 @@ namespace Win.Client.Common.Utilities
         public static void SaveAllUSB(PnpPortalPorxyUsb pnpPortalPorxyUsb)
         {
             var allUsb = GetAllUSB();
+            if (allUsb == null) return;
             foreach (var portalPorxyUsb in allUsb.Where(o => o.PnPEntity.DeviceID == pnpPortalPorxyUsb.PnPEntity.DeviceID))
             {
                 portalPorxyUsb.IsSave = true;
@@ -160,14 +163,15 @@ namespace Win.Client.Common.Utilities
         /// <returns></returns>
         public static IList<PnpPortalPorxyUsb> GetAllUSB()
         {
-            fs = new FileStream("./Usb", FileMode.OpenOrCreate);
             IList<PnpPortalPorxyUsb> list = null;
-            if (fs.Length > 0)
+            using (fs = new FileStream("./Usb", FileMode.OpenOrCreate))
             {
+                if (fs.Length > 0)
+                {
 
-                list = formatter.Deserialize(fs) as List<PnpPortalPorxyUsb>;
+                    list = formatter.Deserialize(fs) as List<PnpPortalPorxyUsb>;
+                }
             }
-            fs.Close();
             return list;
         }
     }

@@ -9,7 +9,7 @@ namespace Win.Client.Common.Utilities
         [DllImport("KERNEL32.DLL", EntryPoint = "SetProcessWorkingSetSize",
         SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         internal static extern bool SetProcessWorkingSetSize(IntPtr pProcess,
-                int dwMinimumWorkingSetSize, int dwMaximumWorkingSetSize);
+                IntPtr dwMinimumWorkingSetSize, IntPtr dwMaximumWorkingSetSize);
 
         [DllImport("KERNEL32.DLL", EntryPoint = "GetCurrentProcess",
         SetLastError = true, CallingConvention = CallingConvention.StdCall)]
@@ -18,7 +18,7 @@ namespace Win.Client.Common.Utilities
         public static void Clear()
         {
             IntPtr pHandle = GetCurrentProcess();
-            SetProcessWorkingSetSize(pHandle, -1, -1);
+            SetProcessWorkingSetSize(pHandle, (IntPtr)(-1), (IntPtr)(-1));
         }
     }
 }
