@@ -78,6 +78,7 @@ namespace Win.Client.Tests
                     Assert.Equal(string.Format(Resource.timetick, 2), Harness.Ui(() => { using (var box = new MessageBoxTimer(2)) return box.Controls["lbltext"].Text; }));
                     h.WaitForRequest("/cancelAuth", "quit_type=4098");
                     Harness.WaitFor(() => !GlobalStart.IsOnLine && h.Find("nameTextBox") != null, "login screen");
+                    Assert.True(Harness.Ui(() => GlobalStart.SkinMain.Enabled), "the window is left disabled by the dialog");
                 }
                 finally
                 {

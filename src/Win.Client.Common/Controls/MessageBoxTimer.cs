@@ -79,7 +79,7 @@ namespace Win.Client.Common.Controls
             }
 
             _tmr.Stop();
-            this.Hide();
+            this.Close();
 
             if (TimeTick != null)
             {
@@ -167,7 +167,7 @@ namespace Win.Client.Common.Controls
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.Close();
             
         }
 
